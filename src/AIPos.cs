@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no behaviour of its own.
+/// </summary>
+public class AIPos : MonoBehaviour
+{
+
+
+	// Start is called before the first frame update
+	void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+		
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+/// <summary>
+/// Both callbacks are empty, but Unity still calls Update every frame.
+/// </summary>
+public class StartBtnGame : MonoBehaviour
+{
+    bool go;
+
+	private void OnEnable()
+	{
+	}
+
+	private void Update()
+	{
+	}
+
+}
