@@ -1,4 +1,3 @@
-using JalveTia.UI;
 using UnityEngine;
 
 /// <summary>

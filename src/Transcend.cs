@@ -1,6 +1,3 @@
-using DG.Tweening;
-using Spine;
-using Spine.Unity;
 using UnityEngine;
 
 public class Transcend : MonoBehaviour

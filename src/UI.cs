@@ -1,4 +1,3 @@
-using HeroFilgth.Character;
 using System;
 using System.Collections;
 using System.Collections.Generic;
