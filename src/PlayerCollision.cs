@@ -75,6 +75,7 @@ public class PlayerCollision : MonoBehaviour {
             UserData.Instance.oneAddDiamonds++;
             AudioManager.Instance.PlayAudioEffect("Increase");
             PlayerControl.Instance.IncreaseSpeed2();         
+            SpeedPool._instance.Create();
         }
         #endregion
 

@@ -165,6 +165,7 @@ public class PlayerControl : MonoBehaviour {
 			if (SwitchMove)
 			{	
 
+                IncreaseSpeed();
                 Deceleration();
 				Deceleration2 ();
 
@@ -394,6 +395,7 @@ public class PlayerControl : MonoBehaviour {
 	{
 		if (Ball.transform.localPosition.y <= 0) 
 		{
+			Road.Instance.JumpEffect();
 			grounded = false;
 		}
 	}

@@ -111,6 +111,7 @@ public class Road : JalveTia.Comp.BaseBehavior
             StartCreateFive();
             StartCreate();
         }
+        ShowMaxScore();
     }
 
     /// <summary>

@@ -219,6 +219,7 @@ public class RunIngDlg : UIDlg {
         }
 
 
+        _Ranking();
         rankNumText.text = rankNum + "th";
 
         // Comparing against last frame's count makes the overtake animation play once per

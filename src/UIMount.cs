@@ -174,9 +174,8 @@ public class UIMount : MonoBehaviour {
         if (numList.Count != 0)
         {
             int mNum = UnityEngine.Random.Range(0, numList.Count);
-            // The value stored is a position in numList, not a skin index. Index 0 is never a
-            // candidate.
-            GameData.Instance.SetInt("EveryDayNumPlayer",mNum);
+            // Stores the drawn skin index. Index 0 is never a candidate.
+            GameData.Instance.SetInt("EveryDayNumPlayer",numList[mNum]);
 
             UserData.Instance.Refresh();
       
