@@ -259,7 +259,7 @@ public class RunIngDlg : UIDlg {
 
                 // The interstitial is requested before pausing, so timeScale is still 1 when the
                 // ad call is made.
-                ShowAdTool._instance.ShowAdUnity("Interstitial");
+                ShowAdTool._instance.ShowAdUnity("Interstitial", 0);
 
 
                 ShowStopDlg();             //弹出停止界面

@@ -58,6 +58,25 @@ public class ShowAdTool : MonoBehaviour
 
     public static ShowAdTool _instance = null;
 
+    /// <summary>
+    /// 统计按钮的编号
+    /// </summary>
+    public enum UMStatisticsDefine
+    {
+        TOUCH_RANKLIST_BTN = 1,
+        CLICK_CHECKPOINT_BTN,
+        CLICK_ENDLESS_BTN,
+        FIRST_CLICK_ENDLESS_BTN
+    }
+
+    /// <summary>
+    /// 广告位的编号
+    /// </summary>
+    public enum UDBlockIndex
+    {
+        UDBlock_OTHERGAME = 7
+    }
+
     void Awake()
     {
         _instance = this;
