@@ -71,6 +71,8 @@ namespace UnityEngine
             foreach (Animator a in Components<Animator>())
                 if (a.isActiveAndEnabled) a.Tick();
             if (sceneOp != null) sceneOp.Tick();
+            foreach (UI.GridLayoutGroup g in Components<UI.GridLayoutGroup>())
+                if (g.isActiveAndEnabled) g.Layout();
             foreach (MonoBehaviour b in Behaviours())
                 if (b.enabledCalled && b.started && !b.destroyed) Call(b, "LateUpdate");
             Physics.Step();

@@ -118,6 +118,25 @@ namespace UnityEngine.UI
         public bool allowSwitchOff;
     }
 
+    // Places its active children in rows of constraintCount cells, in child order, once a frame.
+    public class GridLayoutGroup : Behaviour
+    {
+        public Vector2 cellSize = new Vector2(100, 100);
+        public Vector2 spacing;
+        public int constraintCount = 4;
+
+        internal void Layout()
+        {
+            int i = 0;
+            foreach (Transform c in transform)
+                if (c.gameObject.activeSelf)
+                {
+                    c.localPosition = new Vector3(i % constraintCount * (cellSize.x + spacing.x), -(i / constraintCount) * (cellSize.y + spacing.y), 0);
+                    i++;
+                }
+        }
+    }
+
     public class Slider : Selectable
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
