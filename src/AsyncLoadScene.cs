@@ -48,7 +48,6 @@ public class AsyncLoadScene : MonoBehaviour
             if (operation.progress >= 0.9f)
             {
                 targetValue = 1;
-                operation.allowSceneActivation = true;
             }
 
             if (targetValue != loadingSlider.value)

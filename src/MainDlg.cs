@@ -54,6 +54,7 @@ public class MainDlg : UIDlg
         if (UserData.Instance != null)
         {
             UserData.Instance.ChangeColor();
+            ShowComment();
         }
         if (UI.Instance != null)
         {
@@ -153,7 +154,7 @@ public class MainDlg : UIDlg
                 UI.Instance.countDownAd.SetActive(true);
                 break;
             case "CommentBtn":
-                UI.Instance.commentDlg.SetActive(false);
+                UI.Instance.commentDlg.SetActive(true);
                 break;
             case "MoreGame":
                 break;

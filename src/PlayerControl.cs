@@ -165,7 +165,7 @@ public class PlayerControl : MonoBehaviour {
 			if (SwitchMove)
 			{	
 
-                IncreaseSpeed();
+                if (!sp3) IncreaseSpeed();
                 Deceleration();
 				Deceleration2 ();
 
@@ -934,9 +934,8 @@ public class PlayerControl : MonoBehaviour {
 			else 
 			{
 				increaseNum3 = increaseNum4;
-				// When a boost runs out, the speed drops to a fixed 15, not to increaseNum4.
-				this.playerSpeed = 15;
-				this.rotationSpeed = 15;
+				this.playerSpeed = increaseNum4;
+				this.rotationSpeed = increaseNum4;
 
 				sp3 = false;
 			}

@@ -92,8 +92,8 @@ public class ResultDlg : MonoBehaviour
         // it twice pays twice.
         GameData.Instance.SetInt("DiamondsNum", UserData.Instance.oneAddDiamonds +
             GameData.Instance.GetInt("DiamondsNum", 0));
-        GameData.Instance.SetInt("pigNumDay", UserData.Instance.pigNumDay + UserData.Instance.oneAddPig);
-        GameData.Instance.SetInt("pigNumWeek", UserData.Instance.pigNumWeek + UserData.Instance.oneAddPig);
+        GameData.Instance.SetInt("pigNumDay", UserData.Instance.pigNumDay);
+        GameData.Instance.SetInt("pigNumWeek", UserData.Instance.pigNumWeek);
         UI.Instance.DiamondsText.text = GameData.Instance.GetInt("DiamondsNum", 0).ToString();
         RandomBtn();
         RunIngDlg.Instance.MaxScoreObj.SetActive(false);
@@ -118,6 +118,7 @@ public class ResultDlg : MonoBehaviour
         }
         else
         {
+            GameData.Instance.SetInt("endlessNum", UserData.Instance.endlessNum + 1);
             control.SetActive(true);
             successControl.SetActive(false);
             failControl.SetActive(false);

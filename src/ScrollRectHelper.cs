@@ -136,6 +136,9 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
         // Clamped to the page range so the index stays within listPageValue.
         nowindex = (int)Mathf.Clamp(nowindex - 1, 0, pageIndex);
         m_targetPos = listPageValue[System.Convert.ToInt32(nowindex)];
+        ShopDlg.pageIndex = nowindex;
+        RefreshPage();
+        ShopDlg.ChangeColour();
 
     }
     /// <summary>
@@ -145,6 +148,9 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
     {
         nowindex = (int)Mathf.Clamp(nowindex + 1, 0, pageIndex);
         m_targetPos = listPageValue[System.Convert.ToInt32(nowindex)];
+        ShopDlg.pageIndex = nowindex;
+        RefreshPage();
+        ShopDlg.ChangeColour();
     }
     /// <summary>
     /// 根据nowindex刷新page

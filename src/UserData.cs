@@ -535,6 +535,7 @@ public class UserData : MonoBehaviour
     {
         //钻石
         UI.Instance.DiamondsNum +=_num2;
+        GameData.Instance.SetInt("DiamondsNum", UI.Instance.DiamondsNum);
     }
     /// <summary>
     /// Counts go to both daily and weekly totals in memory only.
