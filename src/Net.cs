@@ -19,6 +19,8 @@ public class Net : MonoBehaviour
     private void Awake()
     {
         _Instance = this;
+        // 从 Loading 场景起就在，加载 Game 时不销毁，登录在进入游戏前完成
+        DontDestroyOnLoad(gameObject);
     }
 
     void Start()

@@ -33,7 +33,7 @@ namespace UnityEngine
         {
             if (!scenes.TryGetValue(name, out Action build)) throw new ArgumentException("Scene '" + name + "' is not registered");
             foreach (GameObject go in all.ToArray())
-                if (go.transform.parentT == null) DestroyNow(go);
+                if (go.transform.parentT == null && !go.kept) DestroyNow(go);
             activeScene = name;
             building++;
             try { build(); }

@@ -36,6 +36,8 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
+        // A root object that stays when another scene is loaded.
+        public static void DontDestroyOnLoad(Object target) => (target is Component c ? c.gameObject : (GameObject)target).kept = true;
         public static void Destroy(Object obj, float t)
         {
             if (obj is null || obj.destroyed) return;
@@ -187,6 +189,7 @@ namespace UnityEngine
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
         public bool activeSelf { get; internal set; } = true;
+        internal bool kept;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
