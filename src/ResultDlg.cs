@@ -92,8 +92,8 @@ public class ResultDlg : MonoBehaviour
         // it twice pays twice.
         GameData.Instance.SetInt("DiamondsNum", UserData.Instance.oneAddDiamonds +
             GameData.Instance.GetInt("DiamondsNum", 0));
-        GameData.Instance.SetInt("pigNumDay", UserData.Instance.pigNumDay);
-        GameData.Instance.SetInt("pigNumWeek", UserData.Instance.pigNumWeek);
+        GameData.Instance.SetInt("pigNumDay", GameData.Instance.GetInt("pigNumDay", 0) + UserData.Instance.oneAddPig);
+        GameData.Instance.SetInt("pigNumWeek", GameData.Instance.GetInt("pigNumWeek", 0) + UserData.Instance.oneAddPig);
         UI.Instance.DiamondsText.text = GameData.Instance.GetInt("DiamondsNum", 0).ToString();
         RandomBtn();
         RunIngDlg.Instance.MaxScoreObj.SetActive(false);
