@@ -1,0 +1,393 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Game;
+
+// 每个工作一个短测试：像玩家一样通过启动器操作，检查工作的结果
+public class JobTests
+{
+    // 已过第一关、不是第一次进来（无尽模式已解锁）
+    static void Veteran(GameData d)
+    {
+        d.SetString("firstTime", "false");
+        d.SetString("fristControl", "true");
+        d.SetString("guideEndless", "true");
+        d.SetString("NowPlayer", "Player0");
+        d.SetInt("Player0", 1);
+        d.SetInt("DiamondsNum", 600);
+    }
+
+    [Fact]
+    public void J1_FirstLaunch()
+    {
+        using var g = new Game();
+        // 场景在进度条到 100% 的那一帧切换（之前一帧已过 98%）
+        Assert.InRange(g.Loading, 0.98f, 1f);
+        Assert.Equal(600, Int("DiamondsNum"));
+        Assert.Equal("Player0", Str("NowPlayer"));
+        Assert.Equal(1, Int("Player0"));
+        Assert.InRange(Int("targetPigNumDay"), 10, 39);
+        Assert.Equal(1000, Int("targetPigNumWeek"));
+        Assert.Equal(140, LitJson.JsonMapper.ToObject(Str("localRankData")).Count);
+        Assert.True(Open("LoginEveryDayDlg"));
+        Assert.True(Open("MainDlg"));
+        Assert.Equal("600", Text("DiamondsText"));
+        Assert.Equal("1", Text("LevelNum"));
+        Assert.Equal("0超越", Text("MaxScore"));
+    }
+
+    [Fact]
+    public void J2_LevelRunToFinish()
+    {
+        using var g = new Game();
+        g.Click("MainDlg/StartBtn");
+        Assert.True(Open("RunIngDlg"));
+        g.Frames(600);
+        Assert.True(Player.transform.position.z > 200);
+        RunIngDlg rd = RunIngDlg.Instance;
+        Assert.Equal(Player.score2 / 1525f, rd.slider.value, 3);
+        // 路段在前面回收再用：最早的一段不再是 1025
+        float first = 0;
+        Assert.True(g.Until(() => { first = System.Math.Max(first, Road.Instance.roadList[0].transform.position.z); return Open("ResultDlg"); }, 6000));
+        Assert.True(first > 1025);
+        Assert.Equal(0, Player.playerSpeed);
+        Assert.True(Open("SuccessControl"));
+        Assert.Equal(1, Int("nowCheckpointNum"));
+        g.Frames(120);
+        Assert.Equal(1, Int("Player60"));
+        Assert.Equal("true", Str("fristControl"));
+    }
+
+    [Fact]
+    public void J3_EndlessRun()
+    {
+        using var g = new Game(Veteran);
+        g.Click("Bottom/StartBtn");
+        Assert.Equal("Endless", User.gameType);
+        Assert.True(Open("RunIngDlg"));
+        g.Frames(300);
+        // 开场的三个对手被超越，分数就是超越数
+        Assert.Equal(3, User.transcendNun);
+        Assert.Equal(3, Player.score);
+        // 对手在 AIPos 上出现，球没靠近时不动
+        var far = Host.Objects.Select(o => o.GetComponent<AIPlayer>()).Where(a => a != null && a.gameObject.activeInHierarchy && a.transform.position.z > 1000).ToList();
+        Assert.NotEmpty(far);
+        float z = far[0].transform.position.z;
+        g.Frames(60);
+        Assert.Equal(z, far[0].transform.position.z);
+        Assert.Equal(ConfigList.Instance.IncreaseSpeedConfig.GetInfo(Player.increaseId).PlayerSpeed, Player.increaseNum4);
+    }
+
+    [Fact]
+    public void J4_SteerAndJump()
+    {
+        using var g = new Game();
+        g.Click("MainDlg/StartBtn");
+        g.Run("drag 100");
+        Assert.Equal(1, Player.Ball.transform.localPosition.x, 3);
+        Assert.Equal(0.5f, Player.mCamera.transform.localPosition.x, 3);
+        for (int i = 0; i < 5; i++) g.Run("drag 100");
+        Assert.True(Player.Ball.transform.localPosition.x <= Player.border + 0.01f);
+        g.Run("drag -100");
+        g.Run("key W");
+        g.Frames(5);
+        Assert.True(Player.Ball.transform.localPosition.y > 0);
+        g.Frames(120);
+        Assert.Equal(0, Player.Ball.transform.localPosition.y);
+    }
+
+    [Fact]
+    public void J5_Pickups()
+    {
+        using var g = new Game(Veteran);
+        g.Click("MainDlg/StartBtn");
+        float top = 0;
+        g.Until(() => { top = System.Math.Max(top, Player.playerSpeed); return Player.transform.position.z > 235; });
+        // 起始路段：3 颗钻石和 1 个加速箱在中线上
+        Assert.True(User.oneAddDiamonds >= 4);
+        // 加速箱让球加速
+        Assert.True(top > 26, "speed box gave no boost, top speed " + top);
+        // 猪飞到计数上
+        g.Frames(120);
+        Assert.True(User.oneAddPig >= 1);
+    }
+
+    [Fact]
+    public void J6_DeathAndRevive()
+    {
+        using var g = new Game();
+        g.Click("MainDlg/StartBtn");
+        g.Run("drag 150");
+        Assert.True(g.Until(() => Player.death));
+        Assert.True(Player.score > 0);
+        Assert.Equal(Player.score, Int("maxScore"));
+        Assert.True(Open("SiWang"));
+        g.Frames(100);
+        Assert.True(Open("InSituReviveDlg"));
+        g.Click("ReviveBtn");
+        Assert.False(Player.death);
+        float z = Player.Ball.transform.position.z;
+        foreach (RoadPerfad r in Road.Instance.roadList.Concat(Road.Instance.road5List).Select(o => o.GetComponent<RoadPerfad>()))
+            foreach (Transform t in r.Obstacles)
+                if (System.Math.Abs(t.position.z - z) <= 50) Assert.False(t.gameObject.activeSelf, t.name);
+        g.Frames(30);
+        Assert.True(Player.Ball.transform.position.z > z);
+    }
+
+    [Fact]
+    public void J7_ResultBanksTheRun()
+    {
+        using var g = new Game(Veteran);
+        g.Click("MainDlg/StartBtn");
+        g.Frames(600);
+        g.Run("drag 150");
+        Assert.True(g.Until(() => Open("InSituReviveDlg")));
+        int gems = User.oneAddDiamonds, pigs = User.oneAddPig, score = Player.score;
+        Assert.True(gems > 0 && pigs > 0);
+        g.Click("GiveUpBtn");
+        Assert.True(Open("ResultDlg") && Open("FailControl"));
+        Assert.Equal(600 + gems, Int("DiamondsNum"));
+        Assert.Equal(score, Int("maxScore"));
+        Assert.Equal(pigs, Int("pigNumDay"));
+        Assert.Equal(pigs, Int("pigNumWeek"));
+        Assert.Equal(1, Int("noFiveHundred"));
+        g.Frames(240);
+        // 分数奖励：不满 500 米也给 (0 + 1) * 10
+        Assert.Equal(0, Int("scoreReward"));
+        Assert.Equal(600 + gems + 10, Int("DiamondsNum"));
+        g.Click("FailBackBtn");
+        Assert.True(Open("MainDlg"));
+    }
+
+    [Fact]
+    public void J8_Pause()
+    {
+        using var g = new Game();
+        g.Click("MainDlg/StartBtn");
+        g.Frames(30);
+        g.Click("StopBtn");
+        Assert.Equal(0, Time.timeScale);
+        float z = Player.transform.position.z;
+        g.Frames(30);
+        Assert.Equal(z, Player.transform.position.z);
+        g.Click("ContinueBtn");
+        Assert.True(Open("CountDownAnim"));
+        g.Frames(200);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(Open("CountDownAnim"));
+        Assert.True(Player.transform.position.z > z);
+        g.Click("StopBtn");
+        g.Click("ExitBtn");
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(Open("MainDlg"));
+    }
+
+    static int Owned(int from, int to) => Enumerable.Range(from, to - from + 1).Count(i => Int("Player" + i) == 1);
+
+    [Fact]
+    public void J9_SkinShop()
+    {
+        using var g = new Game(Veteran);
+        g.Click("RoleSkinBtn");
+        Assert.True(Open("ShopDlg"));
+        Assert.Equal(76, Host.Objects.Count(o => o.GetComponent<ShopPlayerBtn>() != null && o.activeInHierarchy));
+        // 第一次进商店在第 0 页（高级球），翻到第 1 页（0..11）
+        Assert.Equal(0, ShopDlg.Instance.pageIndex);
+        g.Run("drag -50");
+        g.Frames(30);
+        Assert.Equal(1, ShopDlg.Instance.pageIndex);
+        Assert.True(Find("Player0").GetComponent<ShopPlayerBtn>().SelectOk.activeSelf);
+        int owned = Owned(0, 11);
+        g.Click("PayBtn1");
+        Assert.Equal(200, Int("DiamondsNum"));
+        Assert.True(g.Until(() => Open("ShowNewInfo")));
+        g.Frames(60);
+        g.Click("OkBtn");
+        g.Frames(10);
+        Assert.Equal(owned + 1, Owned(0, 11));
+        // 钻石不够
+        g.Click("PayBtn1");
+        Assert.True(Open("NotDiamonds"));
+        Assert.Equal(200, Int("DiamondsNum"));
+    }
+
+    [Fact]
+    public void J10_DailyLogin()
+    {
+        using var g = new Game();
+        Assert.True(Open("Day1/DayClaimBtn"));
+        g.Click("DayClaimBtn");
+        Assert.Equal(700, Int("DiamondsNum"));
+        Assert.Equal(1, Int("dayNmae0"));
+        Assert.Equal(1, Int("DayTimeNum"));
+        Assert.False(Open("LoginEveryDayDlg"));
+        g.Frames(60);
+        g.Click("OkBtn");
+        // 同一天重启：不再弹出，不再给
+        g.Restart();
+        Assert.False(Open("LoginEveryDayDlg"));
+        Assert.Equal(700, Int("DiamondsNum"));
+    }
+
+    [Fact]
+    public void J11_TimedGift()
+    {
+        using var g = new Game(Veteran);
+        g.Click("GiftBtn");
+        Assert.True(Open("ShowDouble"));
+        g.Frames(60);
+        g.Click("BtnDouble");
+        g.Frames(60);
+        Assert.Equal(700, Int("DiamondsNum"));
+        Assert.Equal(2, Int("NowTimeIndx"));
+        Assert.True(Open("Lock"));
+        g.Restart();
+        Assert.True(Open("Lock"));
+        Assert.Matches(@"^00:(09:[0-5]\d|10:00)$", Text("CountDownText"));
+    }
+
+    [Fact]
+    public void J12_VideoDiamonds()
+    {
+        using var g = new Game(Veteran);
+        g.Click("BoxImgBtn");
+        Assert.True(Open("CountDownAd"));
+        Assert.Equal("3", Text("TimeNum"));
+        g.Click("CountDownAd/AdBtn");
+        g.Frames(150);
+        Assert.Equal(2, Int("adTimeNum"));
+        g.Click("BtnOk");
+        g.Frames(60);
+        Assert.Equal(700, Int("DiamondsNum"));
+        for (int i = 0; i < 2; i++)
+        {
+            g.Click("CountDownAd/AdBtn");
+            g.Frames(150);
+        }
+        Assert.Equal(0, Int("adTimeNum"));
+        g.Click("AdBtnNo");
+        Assert.True(Open("NotDiamonds"));
+        Assert.Equal("明天再来！", Text("NotDiamonds/Text"));
+    }
+
+    [Fact]
+    public void J13_PigGoals()
+    {
+        using var g = new Game(d => { Veteran(d); d.SetString("time", Today); d.SetInt("pigNumDay", 6); });
+        g.Click("PigInfoBtn");
+        Assert.True(Open("PigInfoDlg"));
+        Assert.Equal("5/5", Text("PigInfoItem0/HaveNum"));
+        Assert.Equal("6/10", Text("PigInfoItem1/HaveNum"));
+        Assert.False(Open("ClaimDay1"));
+        g.Click("ClaimDay0");
+        g.Frames(60);
+        g.Click("OkBtn");
+        g.Frames(60);
+        Assert.True(GameData.Instance.GetBool("dayBool0", false));
+        Assert.False(Open("ClaimDay0"));
+        Assert.Equal(650, Int("DiamondsNum"));
+    }
+
+    [Fact]
+    public void J14_Rankings()
+    {
+        using var g = new Game(Veteran);
+        // 先死一次：新的最好成绩上传到服务器
+        g.Click("MainDlg/StartBtn");
+        g.Run("drag 150");
+        Assert.True(g.Until(() => Open("InSituReviveDlg")));
+        g.Click("GiveUpBtn");
+        g.Click("FailBackBtn");
+        g.Click("RankingsBtn");
+        Assert.True(Open("RankingsDlg"));
+        var rows = Host.Objects.Select(o => o.GetComponent<RankItem>()).Where(r => r != null && r.gameObject.activeInHierarchy).ToList();
+        Assert.Equal(140, rows.Count);
+        Assert.Equal(rows.Select(r => int.Parse(r.Score.text.Replace("超越", ""))).OrderByDescending(s => s), rows.Select(r => int.Parse(r.Score.text.Replace("超越", ""))));
+        int my = int.Parse(Text("MyRankIndex"));
+        Assert.Equal(Str("myrankIndex"), my.ToString());
+        Assert.True(rows[my - 1].Bg.activeSelf);
+        Assert.Equal(Str("nickName"), rows[my - 1].NickName.text);
+        // 世界排行：从服务器取一页
+        g.Click("WorldRankBtn");
+        var world = Find("RankingsDlg").GetComponent<RankingsDlg>()._rankData;
+        Assert.True(g.Until(() => world.Count > 0, 300));
+        Assert.Contains(world, r => r.nickName == Str("nickName") && r.score == Int("maxScore"));
+    }
+
+    [Fact]
+    public void J15_Settings()
+    {
+        using var g = new Game();
+        g.Click("SetUpBtn");
+        Assert.True(Open("SetUpDlg"));
+        g.Click("MusicBtn");
+        Assert.Equal(1, Int("Music"));
+        g.Click("SoundBtn");
+        g.Frames(2);
+        Assert.All(Find("AudioManager").GetComponents<AudioSource>(), a => Assert.False(a.enabled));
+        g.Click("ResetBtn");
+        g.Frames(2);
+        Assert.Equal(0, Int("Music"));
+        Assert.True(Find("AudioManager").GetComponents<AudioSource>().All(a => a.enabled));
+        // 天空颜色面板：选第 7 种，字变黑
+        g.Click("TopBar/HelpBtn");
+        Assert.True(Open("ChangeLightBtn"));
+        g.Click("LightBtn7");
+        Assert.Equal(7, Int("NewSkyColor"));
+        Assert.Equal(0, UI.Instance.DiamondsText.color.r);
+    }
+
+    [Fact]
+    public void J16_RatingAndExit()
+    {
+        using var g = new Game(d => { Veteran(d); d.SetInt("endlessNum", 2); });
+        // 返回键：退出框暂停，关闭恢复
+        g.Run("message ShowAdTool AndroidExitGame");
+        Assert.True(Open("ExitGame"));
+        Assert.Equal(0, Time.timeScale);
+        g.Click("ExitGame/CloseBtn");
+        Assert.Equal(1, Time.timeScale);
+        // 评价（玩过两次无尽后回到主界面才有按钮）：送一个球，按钮不再出现
+        g.Click("SetUpBtn");
+        g.Click("AllBackMainBtn");
+        Assert.True(Open("MainDlg/CommentBtn"));
+        g.Click("MainDlg/CommentBtn");
+        Assert.True(Open("CommentDlg"));
+        int owned = Owned(0, 49);
+        g.Click("CommentDlg/CommentBtn");
+        Assert.True(GameData.Instance.GetBool("comment", false));
+        Assert.Equal(owned + 1, Owned(0, 49));
+        Assert.False(Open("MainDlg/CommentBtn"));
+        // 退出
+        g.Run("message ShowAdTool AndroidExitGame");
+        g.Click("ExitGameBtn");
+        Assert.True(Host.QuitRequested);
+    }
+
+    [Fact]
+    public void J17_MovingObstacles()
+    {
+        using var g = new Game();
+        g.Click("MainDlg/StartBtn");
+        Transform seg = Road.Instance.road5List[1].transform;
+        Transform upDown = seg.Find("Obstacles/UpDown/obj"), left = seg.Find("Obstacles/Open/L");
+        Vector3 a = upDown.localPosition, b = left.localPosition;
+        g.Until(() => Player.transform.position.z > seg.position.z - 55);
+        Assert.Equal(a, upDown.localPosition);
+        g.Until(() => Player.transform.position.z > seg.position.z);
+        Assert.NotEqual(a, upDown.localPosition);
+        Assert.NotEqual(b, left.localPosition);
+    }
+
+    [Fact]
+    public void J18_RestOfSurface()
+    {
+        using var g = new Game();
+        Host.Objects.Select(o => o.GetComponent<UIMount>()).First(m => m != null).MountDlg(DlgId.ShopDlg);
+        Assert.True(Open("ShopDlg"));
+        g.Run("message ShowAdTool showFPS 1");
+        g.Frames(60);
+        Assert.NotEqual("0.00", Text("FPSText"));
+        Assert.Contains("wenzi", Host.Labels);
+    }
+}
