@@ -45,7 +45,6 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => keys.Contains(key);
         public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !prev.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => !keys.Contains(key) && prev.Contains(key);
 
         public static int touchCount => touch.HasValue ? 1 : 0;
         public static Touch GetTouch(int index)

@@ -34,12 +34,6 @@ namespace UnityEngine
             return o;
         }
 
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrWhiteSpace(json)) return;
-            using (JsonDocument d = JsonDocument.Parse(json)) Fill(d.RootElement, objectToOverwrite);
-        }
-
         static List<FieldInfo> Fields(Type type)
         {
             var chain = new List<Type>();

@@ -75,9 +75,6 @@ namespace UnityEngine
             return id;
         }
         public static void SetGlobalFloat(int id, float value) => globals[id] = value;
-        public static void SetGlobalFloat(string name, float value) => globals[PropertyToID(name)] = value;
-        public static void SetGlobalColor(string name, Color value) => globals[PropertyToID(name)] = value;
-        public static float GetGlobalFloat(string name) => globals.TryGetValue(PropertyToID(name), out object v) && v is float f ? f : 0f;
     }
 
     public class ParticleSystem : Component

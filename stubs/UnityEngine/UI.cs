@@ -122,7 +122,6 @@ namespace UnityEngine.UI
     public class GridLayoutGroup : Behaviour
     {
         public Vector2 cellSize = new Vector2(100, 100);
-        public Vector2 spacing;
         public int constraintCount = 4;
 
         internal void Layout()
@@ -131,7 +130,7 @@ namespace UnityEngine.UI
             foreach (Transform c in transform)
                 if (c.gameObject.activeSelf)
                 {
-                    c.localPosition = new Vector3(i % constraintCount * (cellSize.x + spacing.x), -(i / constraintCount) * (cellSize.y + spacing.y), 0);
+                    c.localPosition = new Vector3(i % constraintCount * cellSize.x, -(i / constraintCount) * cellSize.y, 0);
                     i++;
                 }
         }
