@@ -529,7 +529,7 @@ public class UserData : MonoBehaviour
         GameData.Instance.SetString("localRankData", ss);
     }
     /// <summary>
-    /// Changes only the UI value; nothing is stored here.
+    /// Adds to the diamonds shown and stores the total.
     /// </summary>
     public void AddDiamonds(int _num2)
     {
