@@ -61,7 +61,7 @@ public class JobTests
     [Fact]
     public void J3_EndlessRun()
     {
-        using var g = new Game(Veteran);
+        using var g = new Game(d => { Veteran(d); d.SetInt("speedId", 1); });
         g.Click("Bottom/StartBtn");
         Assert.Equal("Endless", User.gameType);
         Assert.True(Open("RunIngDlg"));
@@ -75,7 +75,8 @@ public class JobTests
         float z = far[0].transform.position.z;
         g.Frames(60);
         Assert.Equal(z, far[0].transform.position.z);
-        Assert.Equal(ConfigList.Instance.IncreaseSpeedConfig.GetInfo(Player.increaseId).PlayerSpeed, Player.increaseNum4);
+        // 速度档位 1 从第 3 档起跑
+        Assert.Equal(ConfigList.Instance.IncreaseSpeedConfig.GetInfo(3).PlayerSpeed, Player.increaseNum4);
     }
 
     [Fact]
@@ -340,16 +341,22 @@ public class JobTests
     [Fact]
     public void J16_RatingAndExit()
     {
-        using var g = new Game(d => { Veteran(d); d.SetInt("endlessNum", 2); });
+        using var g = new Game(d => { Veteran(d); d.SetInt("endlessNum", 1); });
         // 返回键：退出框暂停，关闭恢复
         g.Run("message ShowAdTool AndroidExitGame");
         Assert.True(Open("ExitGame"));
         Assert.Equal(0, Time.timeScale);
         g.Click("ExitGame/CloseBtn");
         Assert.Equal(1, Time.timeScale);
-        // 评价（玩过两次无尽后回到主界面才有按钮）：送一个球，按钮不再出现
-        g.Click("SetUpBtn");
-        g.Click("AllBackMainBtn");
+        // 评价（第二次无尽结算后回到主界面才有按钮）：送一个球，按钮不再出现
+        g.Click("Bottom/StartBtn");
+        g.Frames(600);
+        g.Run("drag 150");
+        Assert.True(g.Until(() => Open("InSituReviveDlg")));
+        g.Click("GiveUpBtn");
+        Assert.Equal(2, Int("endlessNum"));
+        g.Frames(240);
+        g.Click("EndlessBackBtn");
         Assert.True(Open("MainDlg/CommentBtn"));
         g.Click("MainDlg/CommentBtn");
         Assert.True(Open("CommentDlg"));
