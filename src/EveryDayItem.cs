@@ -77,6 +77,7 @@ public class EveryDayItem : MonoBehaviour {
             int dimondNum = GameData.Instance.GetInt("DiamondsNum", 0);
             dimondNum = dimondNum + DiamondsNum;
             GameData.Instance.SetInt("DiamondsNum", dimondNum);
+            UI.Instance.DiamondsText.text = dimondNum.ToString();
         }
         // Color takes 0 to 1 channels; 255 clamps to white.
         DayNum.color = new Color(255, 255, 255, 255);

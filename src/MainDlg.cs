@@ -54,7 +54,6 @@ public class MainDlg : UIDlg
         if (UserData.Instance != null)
         {
             UserData.Instance.ChangeColor();
-            ShowComment();
         }
         if (UI.Instance != null)
         {
@@ -167,6 +166,7 @@ public class MainDlg : UIDlg
         yield return new WaitForSeconds(0.2f);
         if (UserData.Instance != null)
         {
+            ShowComment();
             bool a0 = GameData.Instance.GetBool("dayBool0", false);
             bool a1 = GameData.Instance.GetBool("dayBool1", false);
             bool a2 = GameData.Instance.GetBool("dayBool2", false);

@@ -124,6 +124,7 @@ public class RunIngDlg : UIDlg {
 
         InitInfo();
         RunMi.gameObject.SetActive(true);
+        rankNumText.gameObject.SetActive(true);
     }
 
     private void OnDisable() {

@@ -119,8 +119,8 @@ public class SetUpDlg : UIDlg {
 					_Img[1].SetActive(false);
 					SetInt(name,0);
 
-					// Only Music and Sound are pushed to the audio mixer; Shock and NewSkyColor
-					// are stored only.
+					// Only Music and Sound are pushed to the audio mixer; Shock is read by
+					// ShowAdTool.Vibrate and NewSkyColor by UserData.ChangeColor.
 					if (name == "Music" ||name=="Sound") {
 						AudioManager.Instance.Voluation(name, 0);
 					}

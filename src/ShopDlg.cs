@@ -167,6 +167,7 @@ public class ShopDlg : UIDlg
                 if (ShowAdTool._instance.haveVideo == "yes")
                 {
                     PayBtn[0].transform.localPosition = v2;
+                    AdBtn.gameObject.SetActive(true);
                 }
                 else
                 {

@@ -271,7 +271,8 @@ public class ShowAdTool : MonoBehaviour
     /// </summary>
     public void Vibrate()
     {
-        if (SDKControl != null)
+        // A stored Shock of 1 turns vibration off, as 1 turns off Music and Sound.
+        if (SDKControl != null && GameData.Instance.GetInt("Shock", 0) != 1)
         {
             Debug.LogError("调用震动....");
             SDKControl.CallStatic("vibrations");

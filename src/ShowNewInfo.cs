@@ -166,7 +166,7 @@ public class ShowNewInfo : MonoBehaviour
     public void InitInfo()
     {
         this.Player.SetActive(true);
-        if (UserData.Instance.type == "Player")
+        if (UserData.Instance.type == "Player" || showAgainBtn)
         {
             if (ShowAdTool._instance.haveVideo == "yes" && showAgainBtn)
             {

@@ -23,6 +23,7 @@ public class UIMount : MonoBehaviour {
 
 	private void Awake()
 	{
+		Instance = this;
 	}
 
     private void Start()
