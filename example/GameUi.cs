@@ -204,10 +204,12 @@ public static partial class Scenes
         rd.SuccessControl = rs.successControl;
         rd.FailControl = rs.failControl;
 
-        // 原地复活：没有脚本，按钮的持久调用
-        GameObject revive = dlg[7];
-        Btn("ReviveBtn", revive, () => { collision.Hide(); dlg[2].SetActive(true); revive.SetActive(false); });
-        Btn("GiveUpBtn", revive, () => { revive.SetActive(false); dlg[1].SetActive(true); });
+        // 原地复活
+        InSituReviveDlg isr = Add<InSituReviveDlg>(dlg[7]);
+        isr.id = DlgId.InSituReviveDlg;
+        isr.playerCollision = collision;
+        BtnN("ReviveBtn", dlg[7], isr.onBtnLisenter);
+        BtnN("GiveUpBtn", dlg[7], isr.onBtnLisenter);
 
         // 皮肤商店：7 页，格子是预制体，跑马灯
         GameObject shop = dlg[3];
