@@ -111,6 +111,12 @@ public class JobTests
         // 猪飞到计数上
         g.Frames(120);
         Assert.True(User.oneAddPig >= 1);
+        // 第二局：回收再用的起始路段，钻石又都在
+        g.Click("StopBtn");
+        g.Click("ExitBtn");
+        g.Click("MainDlg/StartBtn");
+        g.Until(() => Player.transform.position.z > 131);
+        Assert.True(User.oneAddDiamonds >= 3);
     }
 
     [Fact]
@@ -126,13 +132,19 @@ public class JobTests
         g.Frames(100);
         Assert.True(Open("InSituReviveDlg"));
         g.Click("ReviveBtn");
+        Assert.True(Player.death);
+        g.Frames(2);
         Assert.False(Player.death);
+        Assert.True(Open("RankNum"));
         float z = Player.Ball.transform.position.z;
         foreach (RoadPerfad r in Road.Instance.roadList.Concat(Road.Instance.road5List).Select(o => o.GetComponent<RoadPerfad>()))
             foreach (Transform t in r.Obstacles)
                 if (System.Math.Abs(t.position.z - z) <= 50) Assert.False(t.gameObject.activeSelf, t.name);
         g.Frames(30);
         Assert.True(Player.Ball.transform.position.z > z);
+        // 复活只有一次：再撞就是结算
+        Assert.True(g.Until(() => Open("InSituReviveDlg") || Open("ResultDlg"), 6000));
+        Assert.True(Open("FailControl"));
     }
 
     [Fact]
@@ -146,7 +158,7 @@ public class JobTests
         int gems = User.oneAddDiamonds, pigs = User.oneAddPig, score = Player.score;
         Assert.True(gems > 0 && pigs > 0);
         g.Click("GiveUpBtn");
-        Assert.True(Open("ResultDlg") && Open("FailControl"));
+        Assert.True(Open("ResultDlg") && Open("FailControl") && Open("TopBar/BackMainBtn"));
         Assert.Equal(600 + gems, Int("DiamondsNum"));
         Assert.Equal(score, Int("maxScore"));
         Assert.Equal(pigs, Int("pigNumDay"));
@@ -194,22 +206,35 @@ public class JobTests
         Assert.Equal(76, Host.Objects.Count(o => o.GetComponent<ShopPlayerBtn>() != null && o.activeInHierarchy));
         // 第一次进商店在第 0 页（高级球），翻到第 1 页（0..11）
         Assert.Equal(0, ShopDlg.Instance.pageIndex);
+        g.Frames(1);
+        Assert.False(Open("ShopDlg/AdBtn"));
         g.Run("drag -50");
         g.Frames(30);
         Assert.Equal(1, ShopDlg.Instance.pageIndex);
         Assert.True(Find("Player0").GetComponent<ShopPlayerBtn>().SelectOk.activeSelf);
+        Assert.True(Open("ShopDlg/AdBtn"));
         int owned = Owned(0, 11);
         g.Click("PayBtn1");
         Assert.Equal(200, Int("DiamondsNum"));
         Assert.True(g.Until(() => Open("ShowNewInfo")));
         g.Frames(60);
         g.Click("OkBtn");
-        g.Frames(10);
+        g.Frames(130);
+        g.Click("SkipBtn");
         Assert.Equal(owned + 1, Owned(0, 11));
         // 钻石不够
         g.Click("PayBtn1");
         Assert.True(Open("NotDiamonds"));
         Assert.Equal(200, Int("DiamondsNum"));
+        // 看视频得 100 钻；奖励框能关掉
+        g.Click("CloseBtn");
+        g.Click("ShopDlg/AdBtn");
+        g.Frames(60);
+        Assert.Equal(300, Int("DiamondsNum"));
+        g.Click("OkBtn");
+        g.Frames(130);
+        g.Click("SkipBtn");
+        Assert.False(Open("ShowNewInfo"));
     }
 
     [Fact]
@@ -228,6 +253,18 @@ public class JobTests
         g.Restart();
         Assert.False(Open("LoginEveryDayDlg"));
         Assert.Equal(700, Int("DiamondsNum"));
+        // 第二天：200 钻，顶栏跟着变；关掉后是看视频再送一个球，跳过就能离开
+        var y = System.DateTime.Now.AddDays(-1);
+        GameData.Instance.SaveTime(y.Year.ToString() + y.Month + y.Day);
+        g.Restart();
+        g.Click("Day2/DayClaimBtn");
+        Assert.Equal("900", Text("TopBar/DiamondsText"));
+        g.Frames(40);
+        g.Click("OkBtn");
+        Assert.True(Open("AdAgainBtn"));
+        g.Frames(130);
+        g.Click("SkipBtn");
+        Assert.False(Open("ShowNewInfo"));
     }
 
     [Fact]
@@ -330,6 +367,21 @@ public class JobTests
         g.Frames(2);
         Assert.Equal(0, Int("Music"));
         Assert.True(Find("AudioManager").GetComponents<AudioSource>().All(a => a.enabled));
+        // 震动关掉：跑过加速箱不震
+        g.Click("ShockBtn");
+        Assert.Equal(1, Int("Shock"));
+        var err = System.Console.Error;
+        var log = new System.IO.StringWriter();
+        System.Console.SetError(log);
+        g.Click("Bottom/StartBtn");
+        g.Click("MainDlg/StartBtn");
+        float top = 0;
+        g.Until(() => { top = System.Math.Max(top, Player.playerSpeed); return Player.transform.position.z > 235; });
+        System.Console.SetError(err);
+        Assert.True(top > 26);
+        Assert.DoesNotContain("vibrations", log.ToString());
+        g.Click("StopBtn");
+        g.Click("ExitBtn");
         // 天空颜色面板：选第 7 种，字变黑
         g.Click("TopBar/HelpBtn");
         Assert.True(Open("ChangeLightBtn"));
@@ -357,6 +409,11 @@ public class JobTests
         Assert.Equal(2, Int("endlessNum"));
         g.Frames(240);
         g.Click("EndlessBackBtn");
+        g.Frames(15);
+        Assert.True(Open("MainDlg/CommentBtn"));
+        // 重启：主界面一出来就有
+        g.Restart();
+        g.Frames(15);
         Assert.True(Open("MainDlg/CommentBtn"));
         g.Click("MainDlg/CommentBtn");
         Assert.True(Open("CommentDlg"));
@@ -390,7 +447,7 @@ public class JobTests
     public void J18_RestOfSurface()
     {
         using var g = new Game();
-        Host.Objects.Select(o => o.GetComponent<UIMount>()).First(m => m != null).MountDlg(DlgId.ShopDlg);
+        UIMount.Instance.MountDlg(DlgId.ShopDlg);
         Assert.True(Open("ShopDlg"));
         g.Run("message ShowAdTool showFPS 1");
         g.Frames(60);
