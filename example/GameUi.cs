@@ -41,7 +41,8 @@ public static partial class Scenes
         BtnN("HelpBtn", top, ui.onBtnLisenter);
         ui.ChangeSkyImg = Gos(top, "SkyImg0", "SkyImg1");
         ui.ChangeLightBtn = Go("ChangeLightBtn", uiGo);
-        ui.ChangeLightBtnToggle = L(8, i => Tog("LightBtn" + i, ui.ChangeLightBtn, ui.OnToggleChangeLight));
+        ToggleGroup lights = Add<ToggleGroup>(ui.ChangeLightBtn);
+        ui.ChangeLightBtnToggle = L(8, i => Tog("LightBtn" + i, ui.ChangeLightBtn, ui.OnToggleChangeLight, false, lights));
 
         // 九个界面，DlgId 的顺序
         List<GameObject> dlg = L(9, i => Go(((DlgId)i).ToString(), uiGo, false));
