@@ -79,11 +79,13 @@ public class JobTests
         Assert.Equal(ConfigList.Instance.IncreaseSpeedConfig.GetInfo(3).PlayerSpeed, Player.increaseNum4);
     }
 
+    static System.Collections.Generic.List<AIPlayer> Rivals() => Host.Objects.Select(o => o.GetComponent<AIPlayer>()).Where(a => a != null && a.gameObject.activeInHierarchy).ToList();
+
     [Fact]
     public void J4_SteerAndJump()
     {
-        using var g = new Game();
-        g.Click("MainDlg/StartBtn");
+        using var g = new Game(Veteran);
+        g.Click("Bottom/StartBtn");
         g.Run("drag 100");
         Assert.Equal(1, Player.Ball.transform.localPosition.x, 3);
         Assert.Equal(0.5f, Player.mCamera.transform.localPosition.x, 3);
@@ -95,6 +97,28 @@ public class JobTests
         Assert.True(Player.Ball.transform.localPosition.y > 0);
         g.Frames(120);
         Assert.Equal(0, Player.Ball.transform.localPosition.y);
+        // 对手绕开正中的墙：球绕过无尽路段的第一堵，对手跟着过去，没有死在墙上
+        g.Run("drag -100");
+        float wz = Host.Objects.Where(o => o.name == "w" && o.activeInHierarchy && o.transform.parent.name == "Obstacles" && o.transform.localPosition.x == 0)
+            .Min(o => o.transform.position.z);
+        g.Until(() => Player.transform.position.z > wz - 35);
+        g.Run("drag 100");
+        g.Until(() => Player.transform.position.z > wz + 10);
+        g.Run("drag -100");
+        var before = new System.Collections.Generic.HashSet<AIPlayer>();
+        bool passed = false;
+        g.Until(() =>
+        {
+            foreach (AIPlayer a in Rivals())
+            {
+                float z = a.ball.transform.position.z;
+                Assert.False(a.isDeath && System.Math.Abs(z - wz) < 2, "rival died on the centre wall at x " + a.ball.transform.position.x);
+                if (!a.isDeath && z < wz - 2) before.Add(a);
+                passed |= !a.isDeath && z > wz + 2 && before.Contains(a);
+            }
+            return passed;
+        });
+        Assert.True(passed);
     }
 
     [Fact]
@@ -387,6 +411,10 @@ public class JobTests
         Assert.True(Open("ChangeLightBtn"));
         g.Click("LightBtn7");
         Assert.Equal(7, Int("NewSkyColor"));
+        // 一组：只有一个勾，点已勾的不变
+        Assert.Single(UI.Instance.ChangeLightBtnToggle, t => t.isOn);
+        g.Click("LightBtn7");
+        Assert.Equal(7, Int("NewSkyColor"));
         Assert.Equal(0, UI.Instance.DiamondsText.color.r);
     }
 
@@ -428,19 +456,34 @@ public class JobTests
         Assert.True(Host.QuitRequested);
     }
 
+    static Transform UpDown(GameObject seg) => seg.transform.Find("Obstacles/UpDown").GetComponent<Obstacles>().obj.transform;
+
     [Fact]
     public void J17_MovingObstacles()
     {
-        using var g = new Game();
+        using var g = new Game(Veteran);
         g.Click("MainDlg/StartBtn");
-        Transform seg = Road.Instance.road5List[1].transform;
-        Transform upDown = seg.Find("Obstacles/UpDown/obj"), left = seg.Find("Obstacles/Open/L");
-        Vector3 a = upDown.localPosition, b = left.localPosition;
-        g.Until(() => Player.transform.position.z > seg.position.z - 55);
-        Assert.Equal(a, upDown.localPosition);
-        g.Until(() => Player.transform.position.z > seg.position.z);
-        Assert.NotEqual(a, upDown.localPosition);
-        Assert.NotEqual(b, left.localPosition);
+        GameObject seg = Road.Instance.road5List[1];
+        Obstacles open = seg.transform.Find("Obstacles/Open").GetComponent<Obstacles>();
+        Vector3 a = UpDown(seg).localPosition, b = open.openObjList[0].localPosition;
+        g.Until(() => Player.transform.position.z > seg.transform.position.z - 55);
+        Assert.Equal(a, UpDown(seg).localPosition);
+        // 罗马柱在球到之前往两边开，球从正中过去
+        g.Until(() => Player.transform.position.z > seg.transform.position.z);
+        Assert.NotEqual(a, UpDown(seg).localPosition);
+        Assert.True(open.openObjList[0].localPosition.x > b.x + 1);
+        Assert.False(Player.death);
+        // 右道上下动的墙：撞上就死
+        g.Run("drag 150");
+        Assert.True(g.Until(() => Player.death));
+        Assert.NotNull(Player.Ball.GetComponent<PlayerCollision>().Obj.GetComponent<WallFirst>());
+        // 第二局：回收再用的路段，动过的障碍回到原位
+        Assert.True(g.Until(() => Open("InSituReviveDlg")));
+        g.Click("GiveUpBtn");
+        g.Click("FailBackBtn");
+        g.Click("MainDlg/StartBtn");
+        Assert.All(Road.Instance.road5List, r => Assert.Equal(a, UpDown(r).localPosition));
+        Assert.All(Road.Instance.road5List, r => Assert.Equal(new Vector3(-3.2f, 0.4f, 0), r.transform.Find("Obstacles/Obstacles2").GetComponent<Obstacles2>().obj.transform.localPosition));
     }
 
     [Fact]
