@@ -30,19 +30,19 @@ public class AIName : MonoBehaviour
             {
                 int mNum = 0;
                 bool IsCreat = true;
-                // Once 99 IDs are in use, a name is picked without the uniqueness check and
-                // without being recorded.
-                if(UserData.Instance.AINameID.Count >= 99)
+                // Once 99 IDs are in use, or every image is taken, a name is picked without the
+                // uniqueness check and without being recorded, so the AI holds no ID to release.
+                if(UserData.Instance.AINameID.Count >= Math.Min(99, AINameImageList.Count))
                 {
                     int RandomID;
                     RandomID = RandomID = UnityEngine.Random.Range(0, AINameImageList.Count);
                     gameObject.GetComponent<Renderer>().material.mainTexture = AINameImageList[RandomID];
+                    aiPlayer.AINameID = -1;
    
                 }
                 else
                 {
-                    // This loop only ends when it finds an unused ID. If the list holds fewer
-                    // images than IDs already taken, it never finishes.
+                    // This loop only ends when it finds an unused ID; the branch above leaves one.
                     while (IsCreat)
                     {
                         int RandomID;

@@ -286,13 +286,15 @@ public class AIPlayer : BasePlayer
     }
     /// <summary>
     /// Picks a random name index that is not already in the shared UserData.AINameID list, applies
-    /// that texture and records the index. The loop repeats until it finds a free index.
+    /// that texture and records the index. The loop repeats until it finds a free index; with every
+    /// index taken the old name stays. The name that AIName would give 0.1 s after an enable is
+    /// dropped, so only this index is recorded.
     /// </summary>
     public void Name()
     {
         //随机一个ID出来
-
-        if (aiName.AINameImageList.Count > 0)
+        aiName.StopAllCoroutines();
+        if (aiName.AINameImageList.Count > UserData.Instance.AINameID.Count)
         {
             int AINameIDNum = 0; bool isLoad = true;
             while (isLoad)

@@ -147,6 +147,8 @@ public class AudioManager : MonoBehaviour
         if (_soundDictionary.ContainsKey(audioName))
         {
             reduce = false;
+            // A fade by reduce is undone for every track.
+            bgAudioSource.volume = 1;
             // Only "Main" is skipped when it is already the current track. Any other name restarts
             // from the beginning.
             if (bgName != string.Empty && bgName == audioName && bgName== "Main")

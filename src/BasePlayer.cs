@@ -267,10 +267,10 @@ public class BasePlayer : MonoBehaviour
 
     void Jumpping()
     {
-        // The upward step per frame shrinks by acceleration. Once it reaches 0 or below, the fall
-        // begins.
+        // _curJumpSpeed is the rise per 1/60 s, scaled by the frame time, and it shrinks by
+        // acceleration each second. Once it reaches 0 or below, the fall begins.
         _curJumpSpeed -= acceleration * Time.deltaTime;
-        ball.transform.localPosition = new Vector3(ball.transform.localPosition.x, ball.transform.localPosition.y + _curJumpSpeed, 0f);
+        ball.transform.localPosition = new Vector3(ball.transform.localPosition.x, ball.transform.localPosition.y + _curJumpSpeed * Time.deltaTime * 60, 0f);
 
         if (_curJumpSpeed <= 0)
         {
@@ -281,12 +281,12 @@ public class BasePlayer : MonoBehaviour
 
     void Down()
     {
-        // The fall step grows each frame. On landing, the jump speed is reset and y is set to
-        // -0.09.
+        // The fall step per 1/60 s grows each second. On landing, the jump speed is reset and y is
+        // set to -0.09.
         if (ball.transform.localPosition.y > 0.1f)
         {
             _curJumpSpeed += acceleration * Time.deltaTime;
-            ball.transform.localPosition = new Vector3(ball.transform.localPosition.x, ball.transform.localPosition.y - _curJumpSpeed, 0f);
+            ball.transform.localPosition = new Vector3(ball.transform.localPosition.x, ball.transform.localPosition.y - _curJumpSpeed * Time.deltaTime * 60, 0f);
         }
         else
         {

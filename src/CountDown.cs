@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// 倒计时界面
@@ -41,7 +42,7 @@ public class CountDown : MonoBehaviour
     private int second;
 
     //统计时间
-    private int time1;
+    private float time1;
     private int time2;
 
     [Header("翻倍界面")]
@@ -93,14 +94,13 @@ public class CountDown : MonoBehaviour
             Lock.SetActive(true);
             CountDownBtn.enabled = false;
 
-            // Every 60 frames take one second off timeReward, so the display follows real seconds
-            // only at 60 frames per second.
+            // Every real second takes one second off timeReward, whatever the frame rate.
             if (timeReward > 0)
             {
-                time1++;
-                if (time1 % 60 == 0)
+                time1 += Time.unscaledDeltaTime;
+                if (time1 >= 1)
                 {
-                    time1 = 0;
+                    time1 -= 1;
 
                     timeReward--;
                     RefreshCountDown();
@@ -176,9 +176,9 @@ public class CountDown : MonoBehaviour
         UserData.Instance.Refresh();
 
         //记录点击按钮的时间
-        ReceiveTime = DateTime.Now.ToString();
-        // TimeInterval measures from this value and parses it back in the same current-culture
-        // format.
+        ReceiveTime = DateTime.Now.ToString(CultureInfo.InvariantCulture);
+        // TimeInterval measures from this value and parses it back in the same invariant format,
+        // whatever the device's language or region.
         GameData.Instance.SetString("ReceiveTime", ReceiveTime);
 
     }
@@ -211,7 +211,7 @@ public class CountDown : MonoBehaviour
         {
 
             //上次点击
-            DateTime newTime = Convert.ToDateTime(date);
+            DateTime newTime = Convert.ToDateTime(date, CultureInfo.InvariantCulture);
 
             //现在点击
             DateTime oldTime = DateTime.Now;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Drives the watch-an-ad diamond buttons on the main and result screens, counting timeReward down
@@ -22,7 +23,7 @@ public class CountDownAdTime : MonoBehaviour {
     private int second; //秒
     [Header("时间")]
     public int timeReward; //倒计时的时间 单位是秒
-    private int time1;
+    private float time1;
     private bool out1 = true;
     private int time2;
     private void OnEnable() {
@@ -48,11 +49,10 @@ public class CountDownAdTime : MonoBehaviour {
                 resultBox.SetActive(true);
                 box.SetActive(true);
                 if (timeReward > 0) { //如果时间为0 则倒计时结束
-                    // Counts frames, not real time: 60 frames make one second, so the countdown
-                    // only matches the clock at 60 frames per second.
-                    time1++;
-                    if (time1 % 60 == 0) {
-                        time1 = 0;
+                    // Counts real seconds, so the countdown matches the clock at any frame rate.
+                    time1 += Time.unscaledDeltaTime;
+                    if (time1 >= 1) {
+                        time1 -= 1;
                         timeReward--;//持续更新
                         RefreshCountDown();
                     }
@@ -93,7 +93,7 @@ public class CountDownAdTime : MonoBehaviour {
         if (!UserData.Instance.hideObj2) {
             string lastTime = GameData.Instance.GetString("adShowTime", string.Empty);
             if (!string.IsNullOrEmpty(lastTime)) {
-                DateTime oldTime = Convert.ToDateTime(lastTime);
+                DateTime oldTime = Convert.ToDateTime(lastTime, CultureInfo.InvariantCulture);
                 DateTime newTime = DateTime.Now;
                 TimeSpan oldTS = new TimeSpan(oldTime.Ticks);
                 TimeSpan newTS = new TimeSpan(newTime.Ticks);

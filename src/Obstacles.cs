@@ -90,7 +90,7 @@ public class Obstacles : MonoBehaviour
     }
     /// <summary>
     /// Resets every trigger flag and puts moved parts back where Start saw them, so a re-enabled
-    /// obstacle starts over.
+    /// obstacle starts over at the current tier's distances.
     /// </summary>
     private void OnEnable()
     {
@@ -109,6 +109,8 @@ public class Obstacles : MonoBehaviour
         {
             OneMove.distance = distance4;
         }
+        // The base distances carry no tier offset, so Update adds the current one again.
+        _increaseNum4 = 0;
         #endregion
         gameObject.SetActive(true);
         unilateral_d2 = 0f;
@@ -120,25 +122,26 @@ public class Obstacles : MonoBehaviour
         UpOrDownUse = false;
         leftOrRightUse2 = false;
         UpOrDown_Y = 0f;
+        // IncreaseSpeedData is set in Start, so the saved positions exist, zero or not.
         //一般障碍物恢复
-        if ((obj != null) && (objV3 != Vector3.zero))
+        if ((obj != null) && (IncreaseSpeedData != null))
         {
             leftOrRightUse2 = false;
             obj.transform.localPosition = objV3;
         }
         //罗马柱恢复
-        if ((openObjList.Count != 0) && (open0 != Vector3.zero))
+        if ((openObjList.Count != 0) && (IncreaseSpeedData != null))
         {
             openObjList[0].localPosition = open0;
             openObjList[1].localPosition = open1;
         }
         //单边缩进恢复
-        if ((unilateral.obj != null) && (unilateralV3 != Vector3.zero))
+        if ((unilateral.obj != null) && (IncreaseSpeedData != null))
         {
             unilateral.obj.localScale = unilateralV3;
         }
         //单次运动恢复
-        if ((OneMove.obj != null) && (oneMoveV3 != Vector3.zero))
+        if ((OneMove.obj != null) && (IncreaseSpeedData != null))
         {
             OneMove.obj.localPosition = oneMoveV3;
         }
@@ -149,8 +152,8 @@ public class Obstacles : MonoBehaviour
         distance2 = distance;
         distance3 = unilateral.triggerDistance;
         distance4 = OneMove.distance;
-        // Snapshot of the speed tier; Update compares against it to notice a change.
-        _increaseNum4 = PlayerControl.Instance.increaseNum4;
+        // No tier offset is applied yet; Update compares against this and adds the current one.
+        _increaseNum4 = 0;
         if (obj != null)
         {
             objV3 = obj.transform.localPosition;

@@ -29,8 +29,8 @@ public class Obstacles2 : MonoBehaviour
 
     private void OnEnable()
     {
-        // A zero saved position counts as "never captured" and skips the reset.
-        if ((obj != null) && (objV3 != Vector3.zero))
+        // ori is only set in Start, so before Start there is no saved position to go back to.
+        if ((obj != null) && (ori != Vector3.zero))
         {
             leftOrRightUse2 = false;
             obj.transform.localPosition = objV3;

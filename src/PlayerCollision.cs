@@ -139,10 +139,10 @@ public class PlayerCollision : MonoBehaviour {
             {
 
                 #region 之所以用List去重组，是因为当游戏结束动画（转圈动画）过程中使用，可能会造成List出现混乱
-                // nList is the same object as road5List, not a copy, so each call appends roadList
-                // into road5List permanently.
+                // nList is a copy of road5List with roadList appended; road5List itself stays as
+                // it is.
                 List<GameObject> nList = new List<GameObject>();
-                nList = Road.Instance.road5List;
+                nList.AddRange(Road.Instance.road5List);
                 for (int i = 0; i < Road.Instance.roadList.Count; i++)
                 {
                     nList.Add(Road.Instance.roadList[i]);

@@ -346,11 +346,12 @@ public class PlayerControl : MonoBehaviour {
 		// The velocity drops by acceleration each second, and the apex is reached when it hits 0.
 		// A smaller acceleration keeps it rising longer, which is why the header says a smaller
 		// value means a higher jump.
+		// jumpSpeed2 is a rise per 1/60 s, scaled by the frame time.
 		jumpSpeed2 -= acceleration*Time.deltaTime;
-		float y = Ball.transform.localPosition.y+jumpSpeed2;
+		float y = Ball.transform.localPosition.y+jumpSpeed2*Time.deltaTime*60;
 		// jumpSpeed2 is added twice, once in y and again here, so each frame rises by two times
 		// the velocity.
-		Ball.transform.localPosition = new Vector3 (Ball.transform.localPosition.x, y+jumpSpeed2, 0);
+		Ball.transform.localPosition = new Vector3 (Ball.transform.localPosition.x, y+jumpSpeed2*Time.deltaTime*60, 0);
 		if (jumpSpeed2 <= 0) 
 		{
 			grounded = true;
@@ -370,7 +371,7 @@ public class PlayerControl : MonoBehaviour {
 			// The fall speed grows by acceleration each second, until the ball is within 0.1 of
 			// the ground and snaps to 0.
 			downNum += acceleration * Time.deltaTime;
-			float y = Ball.transform.localPosition.y - downNum;
+			float y = Ball.transform.localPosition.y - downNum * Time.deltaTime * 60;
 			Ball.transform.localPosition = new Vector3 (Ball.transform.localPosition.x, y, 0);
 		} 
 		else 

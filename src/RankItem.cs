@@ -70,9 +70,8 @@ public class RankItem : MonoBehaviour {
         RankIndex.color = color;
         NickName.color = color;
         Score.color = color;
-        // "myrankIndex" must be stored as an integer string; the empty default makes int.Parse
-        // throw.
-        myrankIndex = int.Parse(GameData.Instance.GetString("myrankIndex", string.Empty));
+        // "myrankIndex" is stored as an integer string; before it is stored no row is marked.
+        myrankIndex = int.Parse(GameData.Instance.GetString("myrankIndex", "0"));
         if (myrankIndex == _RankIndex) {
             Bg.SetActive(true);
         }else {

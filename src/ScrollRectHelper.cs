@@ -73,7 +73,10 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
     //跳转到指定页码
     public IEnumerator ToTarPage(int tarIndex)
     {
-        m_targetPos = tarIndex;            
+        m_targetPos = listPageValue[tarIndex];
+        nowindex = tarIndex;
+        ShopDlg.pageIndex = nowindex;
+        RefreshPage();
         smooting = highSpeed;                
         // One frame at high speed, then back to normal easing.
         yield return null;

@@ -314,10 +314,10 @@ public class ShopPlayerBtn : MonoBehaviour
     //随机一个角色
     public void RandomPlayer()
     {
-        // Scans only keys Player0..Player31 without zero padding, builds roleName with zero
-        // padding that is then left unused, and stores only the material id.
+        // Scans the keys of every skin without zero padding, as they are stored, and equips the
+        // pick by material id and name. roleName, with zero padding, is left unused.
         List<int> list1 = new List<int>();
-        int num = 32;
+        int num = UserData.Instance.PlayerMaterial.Count;
         for (int i = 0; i < num; i++)
         {
             string s = i.ToString();
@@ -338,6 +338,7 @@ public class ShopPlayerBtn : MonoBehaviour
             }
             string roleName = "Player" + s2;
             GameData.Instance.SetInt("NowMaterialID", list1[s1]);
+            GameData.Instance.SetString("NowPlayer", "Player" + list1[s1]);
 
             UserData.Instance.Refresh();
             GameData.Instance.Save();

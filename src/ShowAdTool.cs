@@ -221,10 +221,10 @@ public class ShowAdTool : MonoBehaviour
         {
 
             Time.timeScale = 1;
-            // The background audio is only resumed here when a reward callback was waiting.
+            // The background audio paused for the video is resumed, with or without a callback.
+            AudioManager.Instance.BGAudioUnPause();
             if (VideoAdBack != null)
             {
-                AudioManager.Instance.BGAudioUnPause();
                 Debug.LogError("返回来不为空...");
                 VideoAdBack();
                 VideoAdBack = null;
@@ -235,6 +235,8 @@ public class ShowAdTool : MonoBehaviour
         {
             AudioManager.Instance.BGAudioUnPause();
             Time.timeScale = 1;
+            // A failed video pays nothing, now or on a later video's close.
+            VideoAdBack = null;
         }
     }
 

@@ -269,6 +269,9 @@ public class ShowNewInfo : MonoBehaviour
                     {
                         if (ShowAdTool._instance.haveVideo == "yes")
                         {
+                            // The continuation runs once, before the bonus pass.
+                            this.act2();
+                            this.act2 = null;
                             showAgainBtn = true;
 
                             // PlayerID returns 0 when no skin is left, and 0 also ends the bonus
@@ -287,6 +290,7 @@ public class ShowNewInfo : MonoBehaviour
                         else
                         {
                             this.act2();
+                            this.act2 = null;
                             UI.Instance.DlgList[1].SetActive(false);
                             this.gameObject.SetActive(false);
                         }

@@ -66,13 +66,13 @@ public class UIMount : MonoBehaviour {
         NextDay = GameData.Instance.GetInt("NextDay", 0);
         string timeStr = string.Empty;
 
-        // The date key has no padding, so different dates can produce the same string; for
-        // example, 2024-1-11 and 2024-11-1 both give "2024111".
+        // Month and day are padded to two digits, so each date gives its own string; for
+        // example, 2024-1-11 gives "20240111" and 2024-11-1 gives "20241101".
         int mY = DateTime.Now.Year;
         int mM = DateTime.Now.Month;
         int mD = DateTime.Now.Day;
 
-        timeStr = mY.ToString() + mM.ToString() + mD.ToString();
+        timeStr = mY.ToString() + mM.ToString("D2") + mD.ToString("D2");
 
 
         //签到的小标记
@@ -92,7 +92,7 @@ public class UIMount : MonoBehaviour {
         }
         else//时间刷新
         {
-            string mTm = DateTime.Now.ToString();
+            string mTm = DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
             GameData.Instance.SetString("adShowTime", mTm);
             GameData.Instance.SetBool("hideObj2", false);
 

@@ -361,7 +361,7 @@ public class UserData : MonoBehaviour
             if (time2 % 10 == 0)
             {
                 time2 = 0;
-                string ss = System.DateTime.Now.ToString();
+                string ss = System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 Debug.Log("10秒保存一次时间... " + ss);
                 GameData.Instance.SetString("ReceiveTime", ss);
             }
@@ -485,8 +485,8 @@ public class UserData : MonoBehaviour
             Debug.LogError("_RankIndex0..." + _RankIndex);
             for (int i = 0; i < localRankData.Count; i++)
             {
-                // myrankIndex is stored one-based but compared with a zero-based index here.
-                if (i == _RankIndex)
+                // myrankIndex is stored one-based, so the player's entry is at _RankIndex - 1.
+                if (i == _RankIndex - 1)
                 {
                     Debug.LogError("_RankIndex..." + _RankIndex);
                     localRankData.Remove(localRankData[i]);

@@ -14,7 +14,8 @@ public class wenzi : MonoBehaviour
         hero = this.gameObject;
         var boundSizeY = GetComponent<Collider>().bounds.size.y;
         var scaleY = transform.localScale.y;
-        npcHeight = boundSizeY * scaleY;
+        // The collider's world bounds already include the scale.
+        npcHeight = boundSizeY;
     }
 
     void OnGUI()
@@ -38,6 +39,6 @@ public class wenzi : MonoBehaviour
         }
         GUI.skin.label.fontSize = 18;
         // The rectangle is centred horizontally on the anchor, with its bottom edge at the anchor.
-        GUI.Label(new Rect(screenPoint2.x - size.x / 2, screenPoint2.y - size.y, size.x, size.y), name);
+        GUI.Label(new Rect(screenPoint2.x - size.x / 2, screenPoint2.y - size.y, size.x, size.y), _name);
     }
 }

@@ -68,8 +68,8 @@ public sealed class Game : IDisposable
     }
     public static bool Open(string name) => Find(name) != null;
     public static string Text(string name) => Find(name).GetComponent<Text>().text;
-    // UIMount.TimeInFo 存的日期串（不补零）
-    public static string Today => DateTime.Now.Year.ToString() + DateTime.Now.Month + DateTime.Now.Day;
+    // UIMount.TimeInFo 存的日期串（月、日补零）
+    public static string Today => DateTime.Now.ToString("yyyyMMdd");
     public static UserData User => UserData.Instance;
     public static PlayerControl Player => PlayerControl.Instance;
 

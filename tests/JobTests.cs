@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -77,6 +78,12 @@ public class JobTests
         Assert.Equal(z, far[0].transform.position.z);
         // 速度档位 1 从第 3 档起跑
         Assert.Equal(ConfigList.Instance.IncreaseSpeedConfig.GetInfo(3).PlayerSpeed, Player.increaseNum4);
+        // 第二局：回收再用和新建的障碍都加上这一档的触发距离（20 + 3）
+        g.Click("StopBtn");
+        g.Click("ExitBtn");
+        g.Click("Bottom/StartBtn");
+        g.Frames(30);
+        Assert.All(Host.Objects.Select(o => o.GetComponent<Obstacles>()).Where(o => o != null && o.gameObject.activeInHierarchy), o => Assert.Equal(23, o.distance));
     }
 
     static System.Collections.Generic.List<AIPlayer> Rivals() => Host.Objects.Select(o => o.GetComponent<AIPlayer>()).Where(a => a != null && a.gameObject.activeInHierarchy).ToList();
@@ -155,11 +162,14 @@ public class JobTests
         Assert.True(Open("SiWang"));
         g.Frames(100);
         Assert.True(Open("InSituReviveDlg"));
+        int lead = Road.Instance.road5List.Count;
         g.Click("ReviveBtn");
         Assert.True(Player.death);
         g.Frames(2);
         Assert.False(Player.death);
         Assert.True(Open("RankNum"));
+        // 复活查障碍用的是拷贝：引导路段的列表不变
+        Assert.Equal(lead, Road.Instance.road5List.Count);
         float z = Player.Ball.transform.position.z;
         foreach (RoadPerfad r in Road.Instance.roadList.Concat(Road.Instance.road5List).Select(o => o.GetComponent<RoadPerfad>()))
             foreach (Transform t in r.Obstacles)
@@ -278,8 +288,7 @@ public class JobTests
         Assert.False(Open("LoginEveryDayDlg"));
         Assert.Equal(700, Int("DiamondsNum"));
         // 第二天：200 钻，顶栏跟着变；关掉后是看视频再送一个球，跳过就能离开
-        var y = System.DateTime.Now.AddDays(-1);
-        GameData.Instance.SaveTime(y.Year.ToString() + y.Month + y.Day);
+        GameData.Instance.SaveTime(System.DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
         g.Restart();
         g.Click("Day2/DayClaimBtn");
         Assert.Equal("900", Text("TopBar/DiamondsText"));
@@ -294,18 +303,26 @@ public class JobTests
     [Fact]
     public void J11_TimedGift()
     {
-        using var g = new Game(Veteran);
-        g.Click("GiftBtn");
-        Assert.True(Open("ShowDouble"));
-        g.Frames(60);
-        g.Click("BtnDouble");
-        g.Frames(60);
-        Assert.Equal(700, Int("DiamondsNum"));
-        Assert.Equal(2, Int("NowTimeIndx"));
-        Assert.True(Open("Lock"));
-        g.Restart();
-        Assert.True(Open("Lock"));
-        Assert.Matches(@"^00:(09:[0-5]\d|10:00)$", Text("CountDownText"));
+        // 领的时候是美国的格式，重启时手机换成德语：领取时间照样读对
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
+        try
+        {
+            using var g = new Game(Veteran);
+            g.Click("GiftBtn");
+            Assert.True(Open("ShowDouble"));
+            g.Frames(60);
+            g.Click("BtnDouble");
+            g.Frames(60);
+            Assert.Equal(700, Int("DiamondsNum"));
+            Assert.Equal(2, Int("NowTimeIndx"));
+            Assert.True(Open("Lock"));
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            g.Restart();
+            Assert.True(Open("Lock"));
+            Assert.Matches(@"^00:(09:[0-5]\d|10:00)$", Text("CountDownText"));
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]
@@ -496,5 +513,9 @@ public class JobTests
         g.Frames(60);
         Assert.NotEqual("0.00", Text("FPSText"));
         Assert.Contains("wenzi", Host.Labels);
+        // 标签写的是 _name，不是物体的名字
+        Find("wenzi").GetComponent<wenzi>()._name = "Runner3";
+        g.Frames(1);
+        Assert.Contains("Runner3", Host.Labels);
     }
 }

@@ -87,6 +87,12 @@ public class RuleTests
         User.ChangeLocalRankData(20);
         Assert.Equal("140", Str("myrankIndex"));
         Assert.Equal(-1, User.localRankData[139].score);
+        // 带回调：换掉的是自己那条旧记录（存的名次从 1 起），自己只出现一次
+        GameData.Instance.SetInt("maxScore", 5000);
+        User.ChangeLocalRankData(20, 0, () => { });
+        Assert.Single(User.localRankData, r => r.nickName == Str("nickName") && r.avatarID == Str("avatarID"));
+        Assert.Equal(5000, User.localRankData[0].score);
+        Assert.Equal("1", Str("myrankIndex"));
     }
 
     [Fact]
@@ -170,7 +176,7 @@ public class RuleTests
         Assert.False(ShopDlg.Instance.RotaryTable.operation);
     }
 
-    static string Ago(int seconds) => DateTime.Now.AddSeconds(-seconds).ToString();
+    static string Ago(int seconds) => DateTime.Now.AddSeconds(-seconds).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
     [Fact]
     public void CountDownTiersAndRestore()
