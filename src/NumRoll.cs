@@ -33,6 +33,8 @@ public class NumRoll : MonoBehaviour {
                 startNum++;
                 text.text = startNum.ToString();
             }
+        } else {
+            startNum += num;
         }
         Debug.Log("变化...");
         // Saves even when text is null, without animating.

@@ -128,7 +128,6 @@ public class ResultDlg : MonoBehaviour
         ScoreReward.gameObject.SetActive(false);
         newScore.SetActive(false);
         Control.localScale = new Vector3(0, 0, 0);
-        maxScore.text = GameData.Instance.GetInt("maxScore", 0).ToString();
 
         //底部动画
         UI.Instance.Bottom.GetComponent<Animation>().Play("BottomAnim");
@@ -162,6 +161,7 @@ public class ResultDlg : MonoBehaviour
         {
             GameData.Instance.SetInt("maxScore", transcendNun);
         }
+        maxScore.text = GameData.Instance.GetInt("maxScore", 0).ToString();
         UI.Instance.maxScore.text = GameData.Instance.GetInt("maxScore", 0).ToString() + "超越";
 
         //更新商城皮肤
@@ -281,7 +281,10 @@ public class ResultDlg : MonoBehaviour
                 break;
 
             case "Btn3":
-                ShowAdTool._instance.ShowAdUnity("Video", 2, Btn3Click);
+                // RandomBtn below may pick a new preview skin before the video closes; the one
+                // shown now is granted.
+                int shownId = showPlayerId;
+                ShowAdTool._instance.ShowAdUnity("Video", 2, () => { showPlayerId = shownId; Btn3Click(); });
                 break;
         }
         RandomBtn();

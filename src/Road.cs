@@ -140,7 +140,7 @@ public class Road : JalveTia.Comp.BaseBehavior
         roadNum = 0;
         // Index at which the end segment is laid. For a level Number of 2925, (2925 - 925) / 100 =
         // 20. Integer division drops any remainder, and a Number below 1025 gives 0 or less, so
-        // the end segment is never laid.
+        // the end segment is never laid. A level with an index below 5 lays fewer segments here.
         indexEnd = (checkpointData.GetInfo(_userData.nowCheckpointNum).Number - 925) / 100;
         for(int i=1; i<=5; i++)
         {
@@ -148,6 +148,8 @@ public class Road : JalveTia.Comp.BaseBehavior
             // Counted before Item runs, so Item already sees this segment's position when choosing
             // a template.
             roadNum++;
+            // A level shorter than these five segments stops after its end segment.
+            if (_userData.gameType != "Endless" && indexEnd > 0 && roadNum > indexEnd) break;
             float z = 0;
             if(Test && roadPrefab!=null)
             {
@@ -251,8 +253,8 @@ public class Road : JalveTia.Comp.BaseBehavior
     }
 
     /// <summary>
-    /// Returns every segment, jump effect and lead-in segment to its pool and removes the AIs. The
-    /// lists themselves are not cleared here.
+    /// Returns every segment, jump effect and lead-in segment to its pool and removes the AIs. Only
+    /// the jump effect list is cleared here.
     /// </summary>
     public void desAll()
     {
@@ -266,6 +268,7 @@ public class Road : JalveTia.Comp.BaseBehavior
         {
             JumpEffectList[i].GetComponent<JumpEffect>().restore();
         }
+        JumpEffectList.Clear();
 
         for (int i = 0; i < road5List.Count; i++)
         {
@@ -430,7 +433,7 @@ public class Road : JalveTia.Comp.BaseBehavior
     public void JumpEffect()
     {
         // Places a pooled jump effect under the ball at y = 0. Effects are added to JumpEffectList
-        // and are only taken off it by desAll, which restores them but does not remove them.
+        // and are only taken off it by desAll, which restores them and clears the list.
         float playerX = PlayerControl.Instance.Ball.transform.position.x;
         float playerZ = PlayerControl.Instance.Ball.transform.position.z;
         m_compPool = Singletons.Get<Pool_Comp>("JumpEffect");

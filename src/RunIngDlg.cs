@@ -450,8 +450,8 @@ public class RunIngDlg : UIDlg {
         }
 
         // _index2 is read from LvSpriteList only up to 6 here, so LvSpriteList needs at least 7
-        // sprites.
-        if (_index>5) {
+        // sprites. Only past the top threshold is the slider full; the last band shows its ratio.
+        if (_score >= LevelConfig.GetInfo(6).Score) {
             endlessSliderObj.NextLvImg.gameObject.SetActive(false);
             endlessSliderObj.endlessSlider.value = 1;
         } else {

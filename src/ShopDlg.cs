@@ -119,9 +119,8 @@ public class ShopDlg : UIDlg
         {
             ShowPlayer.transform.Rotate(new Vector3(-1,-1,-1) * 3);
         }
-        // The y coordinate is taken from the ball's x position, so the tail follows x on both
-        // axes.
-        Tail.transform.localPosition = new Vector3(ShowPlayer.transform.localPosition.x, ShowPlayer.transform.localPosition.x, 0);
+        // The tail follows the ball's x and y.
+        Tail.transform.localPosition = new Vector3(ShowPlayer.transform.localPosition.x, ShowPlayer.transform.localPosition.y, 0);
 
         // Page 0 holds the senior skins (indices 48..59) and page 6 the level reward skins, which
         // cannot be bought.

@@ -39,6 +39,7 @@ public class SpeedInfo : MonoBehaviour {
     }
     private void OnEnable()
     {
+        _rotation = -10;
         speedObj.rotation = Quaternion.Euler(0, 0, -10);
     }
 
