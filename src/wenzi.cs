@@ -13,7 +13,6 @@ public class wenzi : MonoBehaviour
     {
         hero = this.gameObject;
         var boundSizeY = GetComponent<Collider>().bounds.size.y;
-        var scaleY = transform.localScale.y;
         // The collider's world bounds already include the scale.
         npcHeight = boundSizeY;
     }
