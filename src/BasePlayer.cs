@@ -136,8 +136,8 @@ public class BasePlayer : MonoBehaviour
 
     void Update()
     {
-        // Movement stops while dialog 0 is open or while deltaTime is 0 (time scale 0).
-        if (!UI.Instance.DlgList[0].activeInHierarchy && Time.deltaTime != 0)
+        // Movement stops while the main dialog is open or while deltaTime is 0 (time scale 0).
+        if (!UI.Instance.DlgList[(int)DlgId.MainDlg].activeInHierarchy && Time.deltaTime != 0)
         {
             tail.SetActive(true);
             if (isDeath || !_isStart)
@@ -187,12 +187,12 @@ public class BasePlayer : MonoBehaviour
 
     void LateUpdate()
     {
-        if (!UI.Instance.DlgList[0].activeInHierarchy && !isDeath && tail != null)
+        if (!UI.Instance.DlgList[(int)DlgId.MainDlg].activeInHierarchy && !isDeath && tail != null)
         {
             // The trail shows only while the ball is on or below the ground.
             if (ball.transform.localPosition.y <= 0)
             {
-                if (!UI.Instance.DlgList[0].activeInHierarchy)
+                if (!UI.Instance.DlgList[(int)DlgId.MainDlg].activeInHierarchy)
                 {
                     tail.SetActive(true);
                 }

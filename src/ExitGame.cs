@@ -28,8 +28,8 @@ public class ExitGame : MonoBehaviour {
         // Buttons are told apart by their GameObject name, so renaming one breaks this.
         switch (btn.name) {//根据按钮的name来区分
             case "CloseBtn":
-                // The interstitial is skipped when DlgList[2] is active.
-                if(UI.Instance.DlgList[2].activeInHierarchy == false) {
+                // The interstitial is skipped while the running dialog is open.
+                if(UI.Instance.DlgList[(int)DlgId.RunIngDlg].activeInHierarchy == false) {
                     ShowAdTool._instance.ShowAdUnity("Interstitial",9,null);
                 }
                 Time.timeScale = 1;

@@ -24,7 +24,7 @@ public class FailControl : MonoBehaviour
     public void BtnRestartClick()
     {            
         Debug.LogError("重新开始当前关卡..." + UserData.Instance.nowCheckpointNum);
-        UI.Instance.DlgList[2].SetActive(false);
+        UI.Instance.DlgList[(int)DlgId.RunIngDlg].SetActive(false);
         UI.Instance.StarPlayGame();
     }
 
@@ -40,7 +40,7 @@ public class FailControl : MonoBehaviour
     public void BtnNextPassClick()
     {
         Debug.LogError("下一关...");
-        UI.Instance.DlgList[2].SetActive(false);
+        UI.Instance.DlgList[(int)DlgId.RunIngDlg].SetActive(false);
         UI.Instance.StarPlayGame();
     }
 }

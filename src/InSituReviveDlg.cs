@@ -19,7 +19,7 @@ public class InSituReviveDlg : UIDlg
             case "GiveUpBtn":
                 gameObject.SetActive(false);
                 UI.Instance.ShowBtn("BackMainBtn");
-                UI.Instance.DlgList[1].SetActive(true);
+                UI.Instance.DlgList[(int)DlgId.ResultDlg].SetActive(true);
                 break;
         }
     }

@@ -522,7 +522,7 @@ public class PlayerControl : MonoBehaviour {
 			{
 				UI.Instance.ShowBtn ("BackMainBtn");
 
-				UI.Instance.DlgList [1].SetActive (true);
+				UI.Instance.DlgList [(int)DlgId.ResultDlg].SetActive (true);
 				if (UserData.Instance.gameType == "Checkpoint")
 				{
 

@@ -676,7 +676,7 @@ public class ResultDlg : MonoBehaviour
     /// </summary>
     public void BtnRestartClick()
     {
-        UI.Instance.DlgList[2].SetActive(false);
+        UI.Instance.DlgList[(int)DlgId.RunIngDlg].SetActive(false);
         UI.Instance.StarPlayGameEndless();
     }
 

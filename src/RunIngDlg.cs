@@ -178,7 +178,7 @@ public class RunIngDlg : UIDlg {
         CountDownAnim.SetActive(false);
 
         StopBtn.enabled = true;
-        if (UI.Instance.DlgList[1].activeInHierarchy) {
+        if (UI.Instance.DlgList[(int)DlgId.ResultDlg].activeInHierarchy) {
             StopBtn.gameObject.SetActive(false);
         } else {
             StopBtn.gameObject.SetActive(true);
@@ -191,7 +191,7 @@ public class RunIngDlg : UIDlg {
 
     private void Update() {
 
-        if (UI.Instance.DlgList[1].activeInHierarchy) {
+        if (UI.Instance.DlgList[(int)DlgId.ResultDlg].activeInHierarchy) {
             speedInfo.SetActive(false);
             stopBtn.SetActive(false);
         } else {
@@ -370,7 +370,7 @@ public class RunIngDlg : UIDlg {
     /// </summary>
     public void MoveRunMi() {
 
-        if (UI.Instance.DlgList[1].activeInHierarchy) {                                                                                                    //胜利或者失败界面
+        if (UI.Instance.DlgList[(int)DlgId.ResultDlg].activeInHierarchy) {                                                                                                    //胜利或者失败界面
 
             if (SuccessControl.activeInHierarchy) {                                                                                                        //成功通过
 

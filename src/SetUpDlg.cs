@@ -68,7 +68,7 @@ public class SetUpDlg : UIDlg {
 				break;
 			case "HelpBtn":
 				UI.Instance.Bottom.SetActive(false);
-				UI.Instance.DlgList[6].SetActive(true);
+				UI.Instance.DlgList[(int)DlgId.HelpDlg].SetActive(true);
 				break;
 			
 			// Reset writes 0 for both keys, then Init redraws the icons to match before the menu

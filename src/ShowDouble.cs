@@ -189,14 +189,14 @@ public class ShowDouble : MonoBehaviour
             GameData.Instance.SetInt("DiamondsNum", _num);
             UserData.Instance.Refresh();
 
-            // DlgList[3] is treated as the shop. The shop is opened only when it is not already
-            // open and the type is "Player", but type was set to "Diamonds" above.
-            if (UI.Instance.DlgList[3].activeInHierarchy == false)
+            // The shop is opened only when it is not already open and the type is "Player", but
+            // type was set to "Diamonds" above.
+            if (UI.Instance.DlgList[(int)DlgId.ShopDlg].activeInHierarchy == false)
             {
                 if (UserData.Instance.type == "Player")
                 {
                     Debug.LogError("展示商店...");
-                    UI.Instance.DlgList[1].SetActive(false);
+                    UI.Instance.DlgList[(int)DlgId.ResultDlg].SetActive(false);
                     UI.Instance.ShowDlg(DlgId.ShopDlg);
                 }
             }

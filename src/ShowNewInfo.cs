@@ -248,9 +248,9 @@ public class ShowNewInfo : MonoBehaviour
         }
         else
         {
-            // DlgList[3] is treated as the shop. act2 is a continuation set by AddAct2, and for
-            // diamonds it runs after the add animation.
-            if (UI.Instance.DlgList[3].activeInHierarchy == false)
+            // act2 is a continuation set by AddAct2, and for diamonds it runs after the add
+            // animation.
+            if (UI.Instance.DlgList[(int)DlgId.ShopDlg].activeInHierarchy == false)
             {
                 if (act2 != null)
                 {
@@ -291,7 +291,7 @@ public class ShowNewInfo : MonoBehaviour
                         {
                             this.act2();
                             this.act2 = null;
-                            UI.Instance.DlgList[1].SetActive(false);
+                            UI.Instance.DlgList[(int)DlgId.ResultDlg].SetActive(false);
                             this.gameObject.SetActive(false);
                         }
 
@@ -317,7 +317,7 @@ public class ShowNewInfo : MonoBehaviour
                     }
                     else
                     {
-                        UI.Instance.DlgList[1].SetActive(false);
+                        UI.Instance.DlgList[(int)DlgId.ResultDlg].SetActive(false);
                         UI.Instance.ShowDlg(DlgId.ShopDlg);
                         this.gameObject.SetActive(false);
                     }
@@ -453,7 +453,7 @@ public class ShowNewInfo : MonoBehaviour
         }
         if (goShop)
         {
-            UI.Instance.DlgList[1].SetActive(false);
+            UI.Instance.DlgList[(int)DlgId.ResultDlg].SetActive(false);
             UI.Instance.ShowDlg(DlgId.ShopDlg);
         }
         this.gameObject.SetActive(false);
@@ -488,7 +488,7 @@ public class ShowNewInfo : MonoBehaviour
 
         if (goShop)
         {
-            UI.Instance.DlgList[1].SetActive(false);
+            UI.Instance.DlgList[(int)DlgId.ResultDlg].SetActive(false);
             UI.Instance.ShowDlg(DlgId.ShopDlg);
         }
 
@@ -508,7 +508,7 @@ public class ShowNewInfo : MonoBehaviour
 
     private void Refresh()
     {
-        if (UI.Instance.DlgList[3].activeInHierarchy)
+        if (UI.Instance.DlgList[(int)DlgId.ShopDlg].activeInHierarchy)
         {
             ShopDlg.Instance.PlayAnim(true);
             ShopDlg.Instance.Refresh();

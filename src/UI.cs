@@ -192,8 +192,8 @@ public class UI : MonoBehaviour
 
     public void onBtnLisenter(Button btn)
     {
-        // While the dialog at index 3 is active, every menu button is ignored.
-        if (DlgList[3].activeInHierarchy)
+        // While the shop is open, every menu button is ignored.
+        if (DlgList[(int)DlgId.ShopDlg].activeInHierarchy)
         {
             return;
         }
@@ -254,11 +254,11 @@ public class UI : MonoBehaviour
                     }
                     ChangeLightBtn.SetActive(true);
                 }
-                // When returning from the dialog at index 1, startNum is 0, so two start taps are
+                // When returning from the result dialog, startNum is 0, so two start taps are
                 // needed. From any other screen it is 1, so one tap starts endless mode.
-                if (DlgList[0].activeInHierarchy == false)
+                if (DlgList[(int)DlgId.MainDlg].activeInHierarchy == false)
                 {
-                    if (DlgList[1].activeInHierarchy)
+                    if (DlgList[(int)DlgId.ResultDlg].activeInHierarchy)
                     {
                         startNum = 0;
                     }
@@ -309,8 +309,8 @@ public class UI : MonoBehaviour
 
         AudioManager.Instance.PlayAudioEffect("Btn");//播放声音
 
-        // Handled before the index 3 dialog check, so the skin shop opens even while that dialog
-        // is up.
+        // Handled before the shop check below, so the skin shop opens even while the shop is
+        // up.
         if (name == "RoleSkinBtn" && isOn == true)
         {
             //----------返回大厅后可以解锁无尽模式的引导UI---------------
@@ -327,7 +327,7 @@ public class UI : MonoBehaviour
             ShowBtn("SetUpBtn");
         }
 
-        if (DlgList[3].activeInHierarchy)
+        if (DlgList[(int)DlgId.ShopDlg].activeInHierarchy)
         {
             return;
         }
@@ -641,7 +641,7 @@ public class UI : MonoBehaviour
         ChangeLightBtn.SetActive(false);
         UserData.Instance.PlaySoundMaxScore = false;
         AudioManager.Instance.RangeBg();//播放背景音乐
-        DlgList[2].SetActive(false);
+        DlgList[(int)DlgId.RunIngDlg].SetActive(false);
         ShowDlg(DlgId.RunIngDlg);
         Bottom.SetActive(false);
 
@@ -852,7 +852,7 @@ public class UI : MonoBehaviour
     }
 
     /// <summary>
-    /// Same steps as the StartBtn case in onBtnLisenter, without the index 3 dialog guard.
+    /// Same steps as the StartBtn case in onBtnLisenter, without the shop guard.
     /// </summary>
     public void StartClik()
     {
