@@ -661,7 +661,7 @@ public class PlayerControl : MonoBehaviour {
 	public void UploadScore()
 	{
 		UploadScoreJson d = new UploadScoreJson ();
-		d.rpc = 201;
+		d.rpc = (int)RPC.UploadMaxScore;
 		d.deviceID = GameData.Instance.GetString ("deviceID",string.Empty);
 		d.score = GameData.Instance.GetInt ("maxScore", 0).ToString ();
 

@@ -84,7 +84,7 @@ public class RankingsDlg : UIDlg
         if (_rankData.Count < 100 && !YesNull)
         {
             WorldRankings data = new WorldRankings();
-            data.rpc = 301;
+            data.rpc = (int)RPC.WorldRankings;
             // The request asks for entries starting after those already held, so each call
             // continues from the current count.
             data.rankIndex = _rankData.Count;
