@@ -77,7 +77,7 @@ public class AIManager : MonoBehaviour
     public AIPlayer GetAIPlayer()
     {
         // Pooled instances are reused first; a new one is only created when the pool is empty.
-        AIPlayer ai = _tmpAis.Count > 0 ? _tmpAis.Dequeue() : ((GameObject)Instantiate(aiPrefab)).GetComponent<AIPlayer>();
+        AIPlayer ai = _tmpAis.Count > 0 ? _tmpAis.Dequeue() : Instantiate(aiPrefab).GetComponent<AIPlayer>();
         ai.isDel = false;
         return ai;
     }

@@ -74,7 +74,7 @@ public class AudioManagerPool : BaseBehavior {
         AudioItem item1= m_compPool.takeUnit<AudioItem>();
         item1.transform.localScale = v1;
         item1.transform.localPosition = v0;
-        item1.GetComponent<AudioItem>().PlayAuido(audioClip);
+        item1.PlayAuido(audioClip);
 
 
     }

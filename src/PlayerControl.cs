@@ -883,10 +883,10 @@ public class PlayerControl : MonoBehaviour {
 
 
 		ParticleSystem.MainModule main=suDuXian [0].main;
-		main.startSpeed = (ParticleSystem.MinMaxCurve)increaseNum5;
+		main.startSpeed = increaseNum5;
 
 		ParticleSystem.MainModule main2=suDuXian [1].main;
-		main2.startSpeed = (ParticleSystem.MinMaxCurve)increaseNum5;
+		main2.startSpeed = increaseNum5;
 
 
 		// The config stores these values as strings. A value that is not a number makes

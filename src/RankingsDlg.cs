@@ -142,7 +142,7 @@ public class RankingsDlg : UIDlg
         {
             for (int j = 1; j <= _rankData2.Count; j++)
             {
-                GameObject obj = Instantiate(RankItem) as GameObject;
+                GameObject obj = Instantiate(RankItem);
                 obj.SetActive(true);
                 obj.transform.parent = Content;
                 obj.GetComponent<RankItem>().InitInfo(_rankData2[j - 1], j);
@@ -255,7 +255,7 @@ public class RankingsDlg : UIDlg
         // gives 3 * 700 = 2100, while ranks below 20 stay at the top.
         int _index = _RankIndex / 10;
         // The short wait lets the freshly enabled rows settle before the position is set.
-        yield return new WaitForSeconds((float)0.1);
+        yield return new WaitForSeconds(0.1f);
         int move = 0;
         if (_index != 0 && _index != 1)
         {

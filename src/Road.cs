@@ -7,7 +7,7 @@ using UnityEngine;
 /// Lays the track as 100-unit segments taken from pools and keeps the live ones in roadList, oldest
 /// first, so the front can be recycled and the back extended.
 /// </summary>
-public class Road : JalveTia.Comp.BaseBehavior
+public class Road : BaseBehavior
 {
     public static Road Instance;
 

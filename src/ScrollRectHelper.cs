@@ -138,7 +138,7 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
     {
         // Clamped to the page range so the index stays within listPageValue.
         nowindex = (int)Mathf.Clamp(nowindex - 1, 0, pageIndex);
-        m_targetPos = listPageValue[System.Convert.ToInt32(nowindex)];
+        m_targetPos = listPageValue[nowindex];
         ShopDlg.pageIndex = nowindex;
         RefreshPage();
         ShopDlg.ChangeColour();
@@ -150,7 +150,7 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
     public void BtnRightGo()
     {
         nowindex = (int)Mathf.Clamp(nowindex + 1, 0, pageIndex);
-        m_targetPos = listPageValue[System.Convert.ToInt32(nowindex)];
+        m_targetPos = listPageValue[nowindex];
         ShopDlg.pageIndex = nowindex;
         RefreshPage();
         ShopDlg.ChangeColour();

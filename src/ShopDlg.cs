@@ -210,10 +210,10 @@ public class ShopDlg : UIDlg
     /// </summary>
     private void CreateItem()
     {
-        RoleConfig mConfig = (RoleConfig)ConfigList.Instance.RoleConfig;
+        RoleConfig mConfig = ConfigList.Instance.RoleConfig;
         for (int i = 0; i < mConfig._RoleConfigInfo.Count; i++)
         {
-            GameObject cloneObj = (GameObject)Instantiate(ObjItem);
+            GameObject cloneObj = Instantiate(ObjItem);
             cloneObj.SetActive(true);
             cloneObj.name = mConfig.GetInfo(i).Name;
             if (i < 12)
@@ -421,7 +421,7 @@ public class ShopDlg : UIDlg
     /// </summary>
     public void RandomPlayer(int numDia)
     {
-        RoleConfig mConfig = (RoleConfig)ConfigList.Instance.RoleConfig;
+        RoleConfig mConfig = ConfigList.Instance.RoleConfig;
         RotaryTable.operation = true;
         RotaryTable.GoodsTransform.Clear();
         List<int> list = new List<int>();

@@ -43,7 +43,7 @@ public class ShowLvAddDlg :UIDlg
 
 
 
-        LevelConfig mConfig = (LevelConfig)ConfigList.Instance.LevelConfig;
+        LevelConfig mConfig = ConfigList.Instance.LevelConfig;
 
         // Index is the first of 7 tiers whose Score is above maxScore, or 6 when the score reaches
         // every tier. For example, with scores 100, 300, ... and a best of 150, index is 1.
@@ -71,11 +71,11 @@ public class ShowLvAddDlg :UIDlg
         // tier's score and this tier's score.
         if (maxLvScore != 0)
         {
-            LevelConfig mConfig1 = (LevelConfig)ConfigList.Instance.LevelConfig;
+            LevelConfig mConfig1 = ConfigList.Instance.LevelConfig;
             int rankingNum = 0;
             if (index != 0)
             {
-                rankingNum = mConfig1.GetInfo((index - 1)).Score;
+                rankingNum = mConfig1.GetInfo(index - 1).Score;
             }
             GameData.Instance.SetString("localRankData", string.Empty);
             UserData.Instance.localRankData = new List<rankData>();
@@ -88,11 +88,11 @@ public class ShowLvAddDlg :UIDlg
     {
         if (maxLvScore != 0)
         {
-            LevelConfig mConfig = (LevelConfig)ConfigList.Instance.LevelConfig;
+            LevelConfig mConfig = ConfigList.Instance.LevelConfig;
             int rankingNum = 0;
             if (index != 0)
             {
-                rankingNum = mConfig.GetInfo((index - 1)).Score;
+                rankingNum = mConfig.GetInfo(index - 1).Score;
             }
             //---更新排行榜--begin
             GameData.Instance.SetString("localRankData", string.Empty);

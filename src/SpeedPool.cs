@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using JalveTia.Comp;
 using JalveTia.Pool;
 
-public class SpeedPool : JalveTia.Comp.BaseBehavior
+public class SpeedPool : BaseBehavior
 {
 	public static SpeedPool _instance;
 

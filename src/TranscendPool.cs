@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using JalveTia.Comp;
 using JalveTia.Pool;
 
-public class TranscendPool : JalveTia.Comp.BaseBehavior
+public class TranscendPool : BaseBehavior
 {
 	public static TranscendPool _instance;
 
@@ -96,7 +96,7 @@ public class TranscendPool : JalveTia.Comp.BaseBehavior
 		// The item's index is its position in objList.
 		objList.Add(pooledBehaviorObj);
 		// The item restores after 90 updates and uses slot num.
-		pooledBehaviorObj.GetComponent<TranscendItem>().Info(90,num,objList.Count-1);
+		pooledBehaviorObj.Info(90,num,objList.Count-1);
 	}
 
 }

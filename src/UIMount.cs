@@ -82,7 +82,7 @@ public class UIMount : MonoBehaviour {
         //判断时间，如果数据一样不刷新，如果不一样刷新时间
         if (GameData.Instance.GetTime == timeStr)
         {
-            LoginEveryDayConfig mConfig = (LoginEveryDayConfig)ConfigList.Instance.LoginEveryDayConfig;
+            LoginEveryDayConfig mConfig = ConfigList.Instance.LoginEveryDayConfig;
 
             //记录次数和标记不相同的话弹出签到页面
             if (NextDay != NowDayNum)
