@@ -28,14 +28,13 @@ public class AIName : MonoBehaviour
              yield return new WaitForSeconds(0.1f);
             if (AINameImageList.Count != 0)
             {
-                int mNum = 0;
                 bool IsCreat = true;
                 // Once 99 IDs are in use, or every image is taken, a name is picked without the
                 // uniqueness check and without being recorded, so the AI holds no ID to release.
                 if(UserData.Instance.AINameID.Count >= Math.Min(99, AINameImageList.Count))
                 {
                     int RandomID;
-                    RandomID = RandomID = UnityEngine.Random.Range(0, AINameImageList.Count);
+                    RandomID = UnityEngine.Random.Range(0, AINameImageList.Count);
                     gameObject.GetComponent<Renderer>().material.mainTexture = AINameImageList[RandomID];
                     aiPlayer.AINameID = -1;
    
@@ -46,7 +45,7 @@ public class AIName : MonoBehaviour
                     while (IsCreat)
                     {
                         int RandomID;
-                        RandomID = RandomID = UnityEngine.Random.Range(0, AINameImageList.Count);
+                        RandomID = UnityEngine.Random.Range(0, AINameImageList.Count);
                         if (!UserData.Instance.AINameID.Contains(RandomID))
                         {
                             aiPlayer.AINameID = RandomID;           //保存ID,AI死后将ID返回到全局中做判断
@@ -54,7 +53,6 @@ public class AIName : MonoBehaviour
 
                             UserData.Instance.AINameID.Add(RandomID);
                             IsCreat = false;
-                            mNum += 1;
                         
                         }
                         else  //判断是否为重复ID，重复则跳过

@@ -296,18 +296,17 @@ public class AIPlayer : BasePlayer
         aiName.StopAllCoroutines();
         if (aiName.AINameImageList.Count > UserData.Instance.AINameID.Count)
         {
-            int AINameIDNum = 0; bool isLoad = true;
+            bool isLoad = true;
             while (isLoad)
             {
                 int index;
-                index = index = Random.Range(0, aiName.AINameImageList.Count);
+                index = Random.Range(0, aiName.AINameImageList.Count);
                 if (!UserData.Instance.AINameID.Contains( index))
                 {
                     AINameID = index;
                     aiName.gameObject.GetComponent<Renderer>().material.mainTexture = aiName.AINameImageList[index];
                     UserData.Instance.AINameID.Add(index);
                     isLoad = false;
-                    AINameIDNum++;
                 }
             }
         }

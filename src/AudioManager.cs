@@ -201,8 +201,7 @@ public class AudioManager : MonoBehaviour
     {
         string text = "BG02_1";
         // Range(1, 4) gives 1..3, so the default branch is never taken.
-        int num = Random.Range(1, 4);
-        BgSoundID = num;
+        BgSoundID = Random.Range(1, 4);
         switch (BgSoundID)
         {
             case 1:
@@ -265,8 +264,7 @@ public class AudioManager : MonoBehaviour
     /// </summary>
     public void RangeBg()
     {
-        int num = Random.Range(1, 6);
-        BgSoundID = num;
+        BgSoundID = Random.Range(1, 6);
         PlayBg();
     }
 }

@@ -67,8 +67,7 @@ public class ChangeColor : MonoBehaviour
                 if (changeColour.ChangeTime2 % changeColour.ChangeTime3 == 0)
                 {
                     // The int Range upper bound is exclusive, so this always gives 6.
-                    int num = UnityEngine.Random.Range(6, 7);
-                    changeColour.ChangeTime3 = num;
+                    changeColour.ChangeTime3 = UnityEngine.Random.Range(6, 7);
                     changeColour.ChangeTime1 = 0;
                     changeColour.ChangeTime2 = 0;
                     int num2 = UnityEngine.Random.Range(0, 3);

@@ -63,9 +63,8 @@ public class CountDown : MonoBehaviour
 
         if (NowTimeIndx > 1)
         {
-            TimeRewardConfig _config = TimeRewardConfig;
-            timeReward = _config.GetInfo(NowTimeIndx).Time;
-            Number = _config.GetInfo(NowTimeIndx).Number;
+            timeReward = TimeRewardConfig.GetInfo(NowTimeIndx).Time;
+            Number = TimeRewardConfig.GetInfo(NowTimeIndx).Number;
             TimeInterval();
         }
 

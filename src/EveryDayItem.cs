@@ -64,8 +64,7 @@ public class EveryDayItem : MonoBehaviour {
                 An.SetActive(true);
                 UserData.Instance.type = "Player";
                 GameData.Instance.SetInt("NowMaterialID", a);
-                string b = a.ToString();
-                string PlayerName = "Player" + b;
+                string PlayerName = "Player" + a;
                 GameData.Instance.SetString("NowPlayer", PlayerName);
                 GameData.Instance.SetInt(PlayerName, 1);
                 UserData.Instance.Refresh();

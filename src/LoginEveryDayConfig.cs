@@ -121,8 +121,7 @@ public class LoginEveryDayConfig : AbstractConfig
         for (int i = 0; i < _LoginEveryDayInfo.Count; i++)
         {
             _LoginEveryDayInfo[i].Have = false;
-            string e = "dayNmae2" + i;
-            GameData.Instance.SetInt(e, 1);
+            GameData.Instance.SetInt("dayNmae2" + i, 1);
         }
         SaveData();
     }

@@ -182,7 +182,6 @@ public class MainDlg : UIDlg
                 hongBaoAnim2.Play("HongBaoAnim2");
             }));
             int pD = UserData.Instance.pigNumDay;
-            int tPW = UserData.Instance.targetPigNumDay;
             int pW = UserData.Instance.pigNumWeek;
             int tWN = UserData.Instance.targetPigNumWeek;
             // The prompt shows when any unclaimed daily target or the unclaimed weekly target has

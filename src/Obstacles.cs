@@ -201,9 +201,6 @@ public class Obstacles : MonoBehaviour
             #region 障碍物上下方向移动
             if (obj != null)
             {
-                var nX = obj.transform.position.x;
-                var nY = obj.transform.position.y;
-                var nZ = obj.transform.position.z;
                 if (moveUpOrDown)
                 {
                     float Cha = transform.position.z - PlayerControl.Instance.Ball.transform.position.z;
@@ -372,9 +369,6 @@ public class Obstacles : MonoBehaviour
         {
             if (OneMove.oneMoveBool)
             {
-                var a = OneMove.obj.localScale.x;
-                var x = OneMove.obj.localScale.y;
-                var c = OneMove.obj.localScale.z;
                 float B = transform.position.z;
 
                 float y = PlayerControl.Instance.Ball.transform.position.z;

@@ -53,9 +53,6 @@ public class Obstacles2 : MonoBehaviour
         #region 障碍物左右方向移动     
         if (obj != null)
         {
-            var nX = obj.transform.position.x;
-            var nY = obj.transform.position.y;
-            var nZ = obj.transform.position.z;
             if (moveLeftOrRight)
             {
                 float Cha = transform.position.z - PlayerControl.Instance.Ball.transform.position.z;

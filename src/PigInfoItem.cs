@@ -82,8 +82,7 @@ public class PigInfoItem : MonoBehaviour
         {
             // The claimed flag is set only after the diamonds are added, in this callback.
             UserData.Instance.AddDiamonds(diamondsNum);
-            var a = "dayBool" + index;
-            GameData.Instance.SetBool(a, true);
+            GameData.Instance.SetBool("dayBool" + index, true);
         }
         else
         {

@@ -566,8 +566,7 @@ public class PlayerControl : MonoBehaviour {
 			changeColour.ChangeTime2 += 1;
 			if (changeColour.ChangeTime2 % changeColour.ChangeTime3 == 0) 
 			{
-				int time3 = UnityEngine.Random.Range (10, 15);
-				changeColour.ChangeTime3 = time3;
+				changeColour.ChangeTime3 = UnityEngine.Random.Range (10, 15);
 				changeColour.ChangeTime1 = 0;
 				changeColour.ChangeTime2 = 0;
 

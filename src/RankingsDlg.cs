@@ -184,10 +184,8 @@ public class RankingsDlg : UIDlg
         NickName.text = _nickName;
         Score.text = _maxScore + "超越";
         AvatarID.sprite = AvatarImage[_AvatarIndex];
-        string _avatarIndex = _AvatarIndex.ToString();
 
 
-        List<rankData> data = UserData.Instance.localRankData;
         RankIndex.text = _RankIndex.ToString();
 
         //颜色判断

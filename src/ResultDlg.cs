@@ -98,7 +98,6 @@ public class ResultDlg : MonoBehaviour
         RandomBtn();
         RunIngDlg.Instance.MaxScoreObj.SetActive(false);
         Time.timeScale = 1;
-        int type1 = UI.Instance.BottomToggleList2.Count;
         if (UserData.Instance.gameType == "Checkpoint")
         {
             control.SetActive(false);
@@ -311,8 +310,7 @@ public class ResultDlg : MonoBehaviour
         {
             for (int i = 1; i < 47; i++)
             {
-                string s1 = i.ToString();
-                string s = "Player" + s1;
+                string s = "Player" + i;
                 if (GameData.Instance.GetInt(s, 0) != 1)
                 {
                     numList.Add(i);
@@ -332,8 +330,7 @@ public class ResultDlg : MonoBehaviour
             int random = UnityEngine.Random.Range(0, numList.Count);
             RoleConfig roles = ConfigList.Instance.RoleConfig;
             roles.SetInfo(numList[random]);
-            string s = numList[random].ToString();
-            string className = "Player" + s;
+            string className = "Player" + numList[random];
             GameData.Instance.SetInt(className, 1);
             GameData.Instance.SetString("NowPlayer", className);
 
@@ -537,8 +534,7 @@ public class ResultDlg : MonoBehaviour
         numList = new List<int>();
         for (int i = 1; i < 47; i++)
         {
-            string s1 = i.ToString();
-            string s = "Player" + s1;
+            string s = "Player" + i;
             if (GameData.Instance.GetInt(s, 0) != 1)
             {
                 numList.Add(i);
@@ -548,8 +544,7 @@ public class ResultDlg : MonoBehaviour
         if (numList.Count != 0)
         {
             int random = UnityEngine.Random.Range(0, numList.Count);
-            string s1 = numList[random].ToString();
-            string s = "Player" + s1;
+            string s = "Player" + numList[random];
             showPlayerName = s;
             showPlayerId = numList[random];
 

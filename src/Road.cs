@@ -280,12 +280,10 @@ public class Road : BaseBehavior
     //初始化前5条 
     public void ItemRoad5(int i)
     {
-        string _name = GameData.Instance.GetString("Teaching", string.Empty);
         if (_userData.gameType == "Endless")
         {
-            GameObject go =null;
             int num = Random.Range(0, StartroadPrefabList.Count);
-            go = StartroadPrefabList[num];
+            GameObject go = StartroadPrefabList[num];
 
             string pollname = "StartPool_"+go.name;
             m_compPool = Singletons.Get<Pool_Comp>(pollname);
@@ -326,9 +324,8 @@ public class Road : BaseBehavior
                     randomList = checkpointStartRoad.checkpoint7_StartRoad;
                     break;
             }
-            GameObject go = null;
             int num = Random.Range(0, randomList.Count);
-            go = randomList[num];
+            GameObject go = randomList[num];
 
             string pollname = "StartPool_" + go.name;
             m_compPool = Singletons.Get<Pool_Comp>(pollname);
@@ -352,9 +349,8 @@ public class Road : BaseBehavior
         {
             if (_userData.gameType == "Endless")
             {
-                GameObject go =null;
                 int num = Random.Range(0, roadPrefabList.Count);
-                go = roadPrefabList[num];
+                GameObject go = roadPrefabList[num];
 
                 // Each template has its own pool named after it, so setTemplate never swaps the
                 // template of a pool that already holds units.
@@ -398,9 +394,8 @@ public class Road : BaseBehavior
                             randomList = checkpointRoadList.checkpoint7_Road;
                             break;
                     }
-                    GameObject go = null;
                     int num = Random.Range(0, randomList.Count);
-                    go = randomList[num];
+                    GameObject go = randomList[num];
 
                     string pollname = "Pool_" + go.name;
                     m_compPool = Singletons.Get<Pool_Comp>(pollname);
@@ -413,10 +408,9 @@ public class Road : BaseBehavior
                 // wins.
                 if (roadNum == indexEnd)
                 {
-                    GameObject go = null;
-                    go = endRoad;
+                    GameObject go = endRoad;
 
-                    string pollname = "Pool_" + "endRoad";
+                    string pollname = "Pool_endRoad";
                     m_compPool = Singletons.Get<Pool_Comp>(pollname);
                     m_compPool.getList<RoadPerfad>().setTemplate(go);
 

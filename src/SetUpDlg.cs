@@ -147,8 +147,7 @@ public class SetUpDlg : UIDlg {
 	}
 	
 	private int GetInt(string name) {
-		var value = GameData.Instance.GetInt(name);
-		return value;
+		return GameData.Instance.GetInt(name);
 	}
 	
 	private void SetInt(string name,int num) {

@@ -312,8 +312,7 @@ public class ShopDlg : UIDlg
 
         for (int i = 0; i <= 47; i++)
         {
-            string str = i.ToString();
-            string mName = "Player" + str;
+            string mName = "Player" + i;
             if (GameData.Instance.GetInt(mName, 0) != 0)
             {
                 listOrdinary.Add(i);
@@ -323,8 +322,7 @@ public class ShopDlg : UIDlg
 
         for (int i = 64; i <= 75; i++)
         {
-            string str = i.ToString();
-            string mName = "Player" + str;
+            string mName = "Player" + i;
             if (GameData.Instance.GetInt(mName, 0) != 0)
             {
                 listOrdinary.Add(i);
@@ -336,8 +334,7 @@ public class ShopDlg : UIDlg
 
         for (int i = 60; i < 64; i++)
         {
-            string str = i.ToString();
-            string mName = "Player" + str;
+            string mName = "Player" + i;
             if (GameData.Instance.GetInt(mName, 0) != 0)
             {
                 listOrdinary.Add(i);
@@ -347,8 +344,7 @@ public class ShopDlg : UIDlg
 
         for (int i = 48; i < 60; i++)
         {
-            string str = i.ToString();
-            string mName = "Player" + str;
+            string mName = "Player" + i;
             if (GameData.Instance.GetInt(mName, 0) != 0)
             {
                 listSenior.Add(i);
@@ -474,8 +470,7 @@ public class ShopDlg : UIDlg
 
         for (int i = B; i <= E; i++)
         {
-            string str = i.ToString();
-            string Name = "Player" + str;
+            string Name = "Player" + i;
             if (GameData.Instance.GetInt(Name, 0) == 0)
             {
                 list.Add(i);

@@ -315,13 +315,12 @@ public class ShopPlayerBtn : MonoBehaviour
     public void RandomPlayer()
     {
         // Scans the keys of every skin without zero padding, as they are stored, and equips the
-        // pick by material id and name. roleName, with zero padding, is left unused.
+        // pick by material id and name.
         List<int> list1 = new List<int>();
         int num = UserData.Instance.PlayerMaterial.Count;
         for (int i = 0; i < num; i++)
         {
-            string s = i.ToString();
-            string key1 = "Player" + s;
+            string key1 = "Player" + i;
             if (GameData.Instance.GetInt(key1, 0) == 1)
             {
                 list1.Add(i);
@@ -331,12 +330,6 @@ public class ShopPlayerBtn : MonoBehaviour
         if (list1.Count != 0)
         {
             int s1 = UnityEngine.Random.Range(0, list1.Count);
-            string s2 = list1[s1].ToString();
-            if (list1[s1] < 10)
-            {
-                s2 = "0" + s2;
-            }
-            string roleName = "Player" + s2;
             GameData.Instance.SetInt("NowMaterialID", list1[s1]);
             GameData.Instance.SetString("NowPlayer", "Player" + list1[s1]);
 

@@ -71,12 +71,6 @@ public class ShowLvAddDlg :UIDlg
         // tier's score and this tier's score.
         if (maxLvScore != 0)
         {
-            LevelConfig mConfig1 = ConfigList.Instance.LevelConfig;
-            int rankingNum = 0;
-            if (index != 0)
-            {
-                rankingNum = mConfig1.GetInfo(index - 1).Score;
-            }
             GameData.Instance.SetString("localRankData", string.Empty);
             UserData.Instance.localRankData = new List<rankData>();
             UserData.Instance.mScoreList = new List<int>();

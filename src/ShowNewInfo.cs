@@ -120,7 +120,6 @@ public class ShowNewInfo : MonoBehaviour
     {
         btnClose3Obj.SetActive(false);
         btnClose2Bool = false;
-        btnClose2Bool = false;
 
         time1 = 0;
         time2 = 0;
@@ -472,7 +471,7 @@ public class ShowNewInfo : MonoBehaviour
         GameData.Instance.SetInt("NowMaterialID", UserData.Instance._nowSongaterialID);
 
         PlayerControl.Instance.mCamera.gameObject.SetActive(true);
-        // The key is unpadded ("Player5"), while RandomPlayer pads names for ids under 10.
+        // The key is unpadded ("Player5"), as every owned key is stored.
         string material = "Player" + UserData.Instance._nowSongaterialID;
         GameData.Instance.SetInt(material, 1);
         GameData.Instance.SetString("NowPlayer", material);

@@ -787,8 +787,7 @@ public class UI : MonoBehaviour
         RoleConfig onePlayerInfo = ConfigList.Instance.RoleConfig;
         onePlayerInfo.SetInfo(numList[num]);
 
-        string nowOneSkin = numList[num].ToString();
-        string skin = "Player" + nowOneSkin;
+        string skin = "Player" + numList[num];
         // The new ball is marked owned and also made current, then everything is written with
         // Save.
         GameData.Instance.SetInt(skin, 1);

@@ -164,8 +164,7 @@ public class UIMount : MonoBehaviour {
 
         for (int i = 1; i <= 47; i++)
         {
-            string str = i.ToString();
-            string Name = "Player" + str;
+            string Name = "Player" + i;
             if (GameData.Instance.GetInt(Name, 0) != 1)
             {
                 numList.Add(i);

@@ -195,7 +195,6 @@ public class UserData : MonoBehaviour
        
 
         noFiveHundred = GameData.Instance.GetInt("noFiveHundred", 0);
-        noFiveHundred = GameData.Instance.GetInt("noFiveHundred", 0);
         speedId = GameData.Instance.GetInt("speedId", 0);
         Lv = GameData.Instance.GetString("Lv", string.Empty);
         nowCheckpointNum = GameData.Instance.GetInt("nowCheckpointNum", 0);//当前关卡
@@ -274,7 +273,6 @@ public class UserData : MonoBehaviour
     /// </summary>
     public void ChangeColor()
     {
-        int _NewSkyColor = _SkyColor.NewSkyColor;
         if (_SkyColor.NewSkyColor == 7)//显示黑色字体
         {
             // Color takes 0–1 floats, so 255 clamps to full when rendered.

@@ -12,9 +12,8 @@ public class wenzi : MonoBehaviour
     void Start()
     {
         hero = this.gameObject;
-        var boundSizeY = GetComponent<Collider>().bounds.size.y;
         // The collider's world bounds already include the scale.
-        npcHeight = boundSizeY;
+        npcHeight = GetComponent<Collider>().bounds.size.y;
     }
 
     void OnGUI()
