@@ -44,7 +44,7 @@ public class Obstacles : MonoBehaviour
     private bool unilateralBool = false;
     private bool unilateralBool2 = false;
 
-    #region 方式二
+    #region 加速方式计算
     private IncreaseSpeedConfig IncreaseSpeedData;
     private int TriggerDistance;
     #endregion
@@ -80,10 +80,8 @@ public class Obstacles : MonoBehaviour
     private Vector3 des;
     private float mx;
 
-    #region Test
     private Vector3 open0 = Vector3.zero;
     private Vector3 open1 = Vector3.zero;
-    #endregion
     private void Awake()
     {
         _Instance = this;
@@ -94,8 +92,6 @@ public class Obstacles : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        #region Test
-
         // Zero means Start has not run yet, so the inspector value is kept as it is.
         if (distance2 != 0)
         {
@@ -111,7 +107,6 @@ public class Obstacles : MonoBehaviour
         }
         // The base distances carry no tier offset, so Update adds the current one again.
         _increaseNum4 = 0;
-        #endregion
         gameObject.SetActive(true);
         unilateral_d2 = 0f;
         unilateralBool2 = false;
@@ -180,7 +175,7 @@ public class Obstacles : MonoBehaviour
     {
         if (Time.timeScale == 1)
         {
-            #region 方式二，加速方式计算
+            #region 加速方式计算
             // The config string is parsed every frame; a non-numeric value throws FormatException.
             TriggerDistance = int.Parse(IncreaseSpeedData.GetInfo(PlayerControl.Instance.increaseId).TriggerDistance);
             // Only on a tier change: restore the base distances, then add the tier's offset, e.g.

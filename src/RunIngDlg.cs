@@ -96,13 +96,11 @@ public class RunIngDlg : UIDlg {
     private float _value;
     private int _index;
     private int _index2;
-    #region WORK1
 
     private Vector3 move_Top = new Vector3(-11, 560, 0);//在屏幕最上方
     private Vector3 move_Botton = new Vector3(-11, 300, 0);//在屏幕最下方
     private Vector3 move_Center = new Vector3(-11, 420, 0);//在屏幕最中心
     private int moveSpeed = 7;
-    #endregion
 
     #endregion
 

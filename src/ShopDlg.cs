@@ -426,7 +426,6 @@ public class ShopDlg : UIDlg
 
         int E = 0;
 
-        #region dafa
         RotaryTable.GoodsTransform = new List<Transform>();
         // Ranges are inclusive and must match how CreateItem assigns indices to pages. Page 6 has
         // no case, so it falls back to B = E = 0.
@@ -466,7 +465,6 @@ public class ShopDlg : UIDlg
             RotaryTable.GoodsTransform.Add(LeveList[pageIndex].GetChild(i).GetComponent<ShopPlayerBtn>().unlocked.transform);
 
         }
-        #endregion
 
         for (int i = B; i <= E; i++)
         {
