@@ -32,7 +32,7 @@ public class AudioItem :Pooled_BehaviorUnit
         countDown = true;
     }
 
-    public void PlayAuido(AudioClip _name)
+    public void PlayAudio(AudioClip _name)
     {
 
         mAudio.clip = _name;

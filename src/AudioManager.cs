@@ -181,7 +181,7 @@ public class AudioManager : MonoBehaviour
         }
     }
 
-   public void SoptBGAudio()
+   public void StopBGAudio()
     {
         bgAudioSource.Stop();
     }

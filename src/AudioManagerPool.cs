@@ -16,7 +16,7 @@ public class AudioManagerPool : BaseBehavior {
     private Pool_Comp m_compPool;
 
 
-    private AudioSource mAuido;
+    private AudioSource mAudio;
 
 
 
@@ -71,10 +71,10 @@ public class AudioManagerPool : BaseBehavior {
         //重置一下父物体的坐标为0
         m_compPool.transform.localPosition = v0;
         m_compPool.transform.localScale = v1;
-        AudioItem item1= m_compPool.takeUnit<AudioItem>();
-        item1.transform.localScale = v1;
-        item1.transform.localPosition = v0;
-        item1.PlayAuido(audioClip);
+        AudioItem audioItem= m_compPool.takeUnit<AudioItem>();
+        audioItem.transform.localScale = v1;
+        audioItem.transform.localPosition = v0;
+        audioItem.PlayAudio(audioClip);
 
 
     }

@@ -16,7 +16,7 @@ public class BasePlayer : MonoBehaviour
     /// </summary>
     [Header("球向前的整体速度")]
     public float playerSpeed = 26;
-    private float playerSpeed2;
+    private float baseSpeed;
 
     /// <summary>
     /// 球转动的速度
@@ -33,7 +33,7 @@ public class BasePlayer : MonoBehaviour
     /// <summary>
     /// 衰减赋值
     /// </summary>
-    private float increaseNum3;
+    private float boostSpeed;
 
 
     /// <summary>
@@ -111,8 +111,8 @@ public class BasePlayer : MonoBehaviour
     protected void Start()
     {
         _curJumpSpeed = jumpSpeed;
-        playerSpeed2 = playerSpeed;
-        increaseNum3 = playerSpeed;
+        baseSpeed = playerSpeed;
+        boostSpeed = playerSpeed;
 
     }
 
@@ -320,9 +320,9 @@ public class BasePlayer : MonoBehaviour
     {
 
         // Adds 15 to the current speed, capped at 50. For example, 26 becomes 41.
-        increaseNum3 = playerSpeed + 15;
+        boostSpeed = playerSpeed + 15;
 
-        if (increaseNum3 > 50) increaseNum3 = 50f;
+        if (boostSpeed > 50) boostSpeed = 50f;
 
         speedUp = true;
 
@@ -338,17 +338,17 @@ public class BasePlayer : MonoBehaviour
         // follows the same value.
         if (speedUp)
         {
-            increaseNum3 -= 0.06f;
-            if (increaseNum3 > playerSpeed2)
+            boostSpeed -= 0.06f;
+            if (boostSpeed > baseSpeed)
             {
-                playerSpeed = increaseNum3;
-                rotationSpeed = increaseNum3;
+                playerSpeed = boostSpeed;
+                rotationSpeed = boostSpeed;
             }
             else
             {
-                increaseNum3 = playerSpeed2;
-                playerSpeed = playerSpeed2;
-                rotationSpeed = playerSpeed2;
+                boostSpeed = baseSpeed;
+                playerSpeed = baseSpeed;
+                rotationSpeed = baseSpeed;
                 speedUp = false;
             }
         }

@@ -38,7 +38,7 @@ public class CountDown : MonoBehaviour
 
     //时分秒
     private int hour;
-    private int minite;
+    private int minute;
     private int second;
 
     //统计时间
@@ -190,11 +190,11 @@ public class CountDown : MonoBehaviour
         //时分秒
         hour = timeReward / 3600;
         // Example: 3725 seconds gives 01:02:05.
-        minite = (timeReward - hour * 3600) / 60;
-        second = timeReward - hour * 3600 - minite * 60;
+        minute = (timeReward - hour * 3600) / 60;
+        second = timeReward - hour * 3600 - minute * 60;
 
         //再把时分秒赋值给Text显示出来
-        CountDownText.text = string.Format("{0:D2}:{1:D2}:{2:D2}", hour, minite, second);
+        CountDownText.text = string.Format("{0:D2}:{1:D2}:{2:D2}", hour, minute, second);
 
     }
 
@@ -210,44 +210,44 @@ public class CountDown : MonoBehaviour
         {
 
             //上次点击
-            DateTime newTime = Convert.ToDateTime(date, CultureInfo.InvariantCulture);
+            DateTime oldTime = Convert.ToDateTime(date, CultureInfo.InvariantCulture);
 
             //现在点击
-            DateTime oldTime = DateTime.Now;
+            DateTime newTime = DateTime.Now;
 
-            TimeSpan ts1 = new TimeSpan(newTime.Ticks);
-            TimeSpan ts2 = new TimeSpan(oldTime.Ticks);
+            TimeSpan ts1 = new TimeSpan(oldTime.Ticks);
+            TimeSpan ts2 = new TimeSpan(newTime.Ticks);
             // Duration makes the gap positive, so a clock set earlier than the claim still counts
             // as elapsed.
             TimeSpan te = ts1.Subtract(ts2).Duration();
 
             // Only whole seconds count. Example: 1 day 2 h 3 m 4 s gives 86400 + 7200 + 180 + 4 =
             // 93784.
-            int TinkSecond = 0;
+            int spaceTime = 0;
 
             if (te.Days != 0)
             {
-                TinkSecond += te.Days * 60 * 60 * 24;//得到秒数
+                spaceTime += te.Days * 60 * 60 * 24;//得到秒数
             }
             if (te.Hours != 0)
             {
-                TinkSecond += te.Hours * 60 * 60;
+                spaceTime += te.Hours * 60 * 60;
             }
             if (te.Minutes != 0)
             {
-                TinkSecond += te.Minutes * 60;
+                spaceTime += te.Minutes * 60;
             }
             if (te.Seconds != 0)
             {
-                TinkSecond += te.Seconds;
+                spaceTime += te.Seconds;
             }
 
             //相隔的秒数
-            if (TinkSecond != 0)
+            if (spaceTime != 0)
             {
                 // timeReward still holds the tier's full time here. Zero or less means the reward
                 // is ready.
-                int time = timeReward - TinkSecond;
+                int time = timeReward - spaceTime;
                 if (time > 0)
                 {
                     timeReward = time;

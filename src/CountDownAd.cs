@@ -12,8 +12,8 @@ public class CountDownAd : MonoBehaviour {
     [Header("关闭按钮")]
     public GameObject btnClose;
 
-    private int time3;
-    private int time4;
+    private int frameCount;
+    private int secondCount;
     private bool go;
 
     [Header("可以点击按钮")]
@@ -47,8 +47,8 @@ public class CountDownAd : MonoBehaviour {
             timeNum.text = "0";
         }
 
-        time3 = 0;
-        time4 = 0;
+        frameCount = 0;
+        secondCount = 0;
         go = true;
 
         btnClose.SetActive(false);
@@ -64,16 +64,16 @@ public class CountDownAd : MonoBehaviour {
         // Turns the glow one degree per frame.
         rotateBg.Rotate(new Vector3(0, 0, -1));
 
-        // Close stays hidden until time4 turns even, which is after 120 frames. With no views left
-        // it shows at once.
+        // Close stays hidden until secondCount turns even, which is after 120 frames. With no views
+        // left it shows at once.
         if (go && UserData.Instance.adTimeNum > 0)
         {
-            time3++;
-            if (time3 % 60 == 0)
+            frameCount++;
+            if (frameCount % 60 == 0)
             {
-                time3 = 0;
-                time4++;
-                if (time4 % 2 == 0)
+                frameCount = 0;
+                secondCount++;
+                if (secondCount % 2 == 0)
                 {
                     btnClose.SetActive(true);
                     go = false;

@@ -19,15 +19,15 @@ public class CountDownAdTime : MonoBehaviour {
     [Header("结算界面的倒计时")]
     public Text countDownTimeMain3; //结算界面的倒计时
     private int hour; //小时
-    private int minite; //分钟
+    private int minute; //分钟
     private int second; //秒
     [Header("时间")]
     public int timeReward; //倒计时的时间 单位是秒
     private float time1;
-    private bool out1 = true;
+    private bool persistTimeout = true;
     private int time2;
     private void OnEnable() {
-        out1 = true;
+        persistTimeout = true;
     }
     void Start() {
         if (ShowAdTool._instance.haveVideo == "yes") {
@@ -58,10 +58,10 @@ public class CountDownAdTime : MonoBehaviour {
                     }
                 }
             }
-            // out1 makes the timeout persist once per enable; OnEnable re-arms it.
-            if (timeReward == 0 && out1) {
+            // persistTimeout makes the timeout persist once per enable; OnEnable re-arms it.
+            if (timeReward == 0 && persistTimeout) {
                 Debug.Log("时间到...");
-                out1 = false;
+                persistTimeout = false;
                 GameData.Instance.SetBool("hideObj2", true);
                 UserData.Instance.hideObj2 = true;
             }
@@ -75,15 +75,15 @@ public class CountDownAdTime : MonoBehaviour {
     /// 刷新倒计时
     /// </summary>
     public void RefreshCountDown() {
-        // Example: timeReward 3725 gives hour 1, minite 2, second 5.
+        // Example: timeReward 3725 gives hour 1, minute 2, second 5.
         hour = timeReward / 3600; //小时
-        minite = (timeReward - hour * 3600) / 60; //分钟
-        second = timeReward - hour * 3600 - minite * 60;
+        minute = (timeReward - hour * 3600) / 60; //分钟
+        second = timeReward - hour * 3600 - minute * 60;
         // Only minutes and seconds are shown; hour is passed but never printed, so 3725 shows as
         // "02:05".
-        countDownTimeMain.text = String.Format("{1:D2}:{2:D2}", hour, minite, second);
-        countDownTimeMain2.text = String.Format("{1:D2}:{2:D2}", hour, minite, second);
-        countDownTimeMain3.text = String.Format("{1:D2}:{2:D2}", hour, minite, second);
+        countDownTimeMain.text = String.Format("{1:D2}:{2:D2}", hour, minute, second);
+        countDownTimeMain2.text = String.Format("{1:D2}:{2:D2}", hour, minute, second);
+        countDownTimeMain3.text = String.Format("{1:D2}:{2:D2}", hour, minute, second);
     }
 
     /// <summary>
@@ -98,25 +98,25 @@ public class CountDownAdTime : MonoBehaviour {
                 TimeSpan oldTS = new TimeSpan(oldTime.Ticks);
                 TimeSpan newTS = new TimeSpan(newTime.Ticks);
                 // Duration makes the gap positive even if the device clock moved backwards.
-                TimeSpan oldTL = oldTS.Subtract(newTS).Duration();
+                TimeSpan te = oldTS.Subtract(newTS).Duration();
                 int spaceTime = 0;
-                if (oldTL.Days != 0) {
-                    spaceTime += oldTL.Days * 3600 * 24;
+                if (te.Days != 0) {
+                    spaceTime += te.Days * 3600 * 24;
                 }
-                if (oldTL.Hours != 0) {
-                    spaceTime += oldTL.Hours * 3600;
+                if (te.Hours != 0) {
+                    spaceTime += te.Hours * 3600;
                 }
-                if (oldTL.Minutes != 0) {
-                    spaceTime += oldTL.Minutes * 60;
+                if (te.Minutes != 0) {
+                    spaceTime += te.Minutes * 60;
                 }
-                if (oldTL.Seconds != 0) {
-                    spaceTime += oldTL.Seconds;
+                if (te.Seconds != 0) {
+                    spaceTime += te.Seconds;
                 }
                 // A gap under one second leaves both timeReward and the saved flag untouched.
                 if (spaceTime != 0) {
-                    int time3 = timeReward - spaceTime;
-                    if (time3 > 0) {
-                        timeReward = time3;
+                    int time = timeReward - spaceTime;
+                    if (time > 0) {
+                        timeReward = time;
                         GameData.Instance.SetBool("hideObj2", false);
                     } else {
                         GameData.Instance.SetBool("hideObj2", true);

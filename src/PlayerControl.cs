@@ -410,7 +410,7 @@ public class PlayerControl : MonoBehaviour {
 			GameData.Instance.SetInt ("maxScore",score);
 			UploadScore ();
 		}
-		AudioManager.Instance.SoptBGAudio ();
+		AudioManager.Instance.StopBGAudio ();
 		// When death follows a cleared stage, the death sound is skipped. The flag is cleared
 		// right after, so it applies to one death only.
 		if (YesCheckpoint == false) 
