@@ -23,7 +23,7 @@ public class EveryDayItem : MonoBehaviour {
     public GameObject DiamondImage;
     public GameObject PlayerImage;
     Color StartColor;
-    private string dayNmae;
+    private string dayKey;
     private bool recovery;
     private void OnEnable() {
         StartColor = Diamonds.color;
@@ -53,30 +53,30 @@ public class EveryDayItem : MonoBehaviour {
         Have_False.SetActive(true);
         Have_True.SetActive(false);
         // Marks this day claimed under the key "dayNmae" plus its day index, built in InitInfo.
-        GameData.Instance.SetInt(dayNmae, 1);
+        GameData.Instance.SetInt(dayKey, 1);
         if(loginEveryDayConfig.GetInfo(DayNumText).Type == "Player") {
-            RoleConfig RoleConfig1 = ConfigList.Instance.RoleConfig;
+            RoleConfig roleConfig = ConfigList.Instance.RoleConfig;
             // A zero Number makes a Player reward grant nothing beyond the claimed state.
             if (DiamondsNum != 0) {
-                int a = UserData.Instance.EveryDayNumPlayer;
-                RoleConfig1.SetInfo(UserData.Instance.EveryDayNumPlayer);
+                int playerId = UserData.Instance.EveryDayNumPlayer;
+                roleConfig.SetInfo(UserData.Instance.EveryDayNumPlayer);
                 Liang.SetActive(false);
                 An.SetActive(true);
                 UserData.Instance.type = "Player";
-                GameData.Instance.SetInt("NowMaterialID", a);
-                string PlayerName = "Player" + a;
+                GameData.Instance.SetInt("NowMaterialID", playerId);
+                string PlayerName = "Player" + playerId;
                 GameData.Instance.SetString("NowPlayer", PlayerName);
                 GameData.Instance.SetInt(PlayerName, 1);
                 UserData.Instance.Refresh();
-                string c = "球" + (a + 1).ToString();
-                ShowAdTool._instance.UMStatisticsBtn((a + 1), c);//添加统计
+                string c = "球" + (playerId + 1).ToString();
+                ShowAdTool._instance.UMStatisticsBtn((playerId + 1), c);//添加统计
             }
         }else {
             UserData.Instance.type = "Diamonds";
-            int dimondNum = GameData.Instance.GetInt("DiamondsNum", 0);
-            dimondNum = dimondNum + DiamondsNum;
-            GameData.Instance.SetInt("DiamondsNum", dimondNum);
-            UI.Instance.DiamondsText.text = dimondNum.ToString();
+            int diamondsNum = GameData.Instance.GetInt("DiamondsNum", 0);
+            diamondsNum = diamondsNum + DiamondsNum;
+            GameData.Instance.SetInt("DiamondsNum", diamondsNum);
+            UI.Instance.DiamondsText.text = diamondsNum.ToString();
         }
         // Color takes 0 to 1 channels; 255 clamps to white.
         DayNum.color = new Color(255, 255, 255, 255);
@@ -104,7 +104,7 @@ public class EveryDayItem : MonoBehaviour {
         LoginEveryDayConfig loginEveryDayConfig = ConfigList.Instance.LoginEveryDayConfig;
         DayNumText = loginEveryDayConfig.GetInfo(id).Index;
         DayNum.text = "第" + (DayNumText + 1).ToString() + "天";
-        dayNmae = "dayNmae" + DayNumText.ToString();
+        dayKey = "dayNmae" + DayNumText.ToString();
         DiamondsNum = loginEveryDayConfig.GetInfo(id).Number;
         if (loginEveryDayConfig.GetInfo(id).Type == "Player") {
             Diamonds.text = "常规";
@@ -148,7 +148,7 @@ public class EveryDayItem : MonoBehaviour {
                 An.SetActive(true);
             }
         }
-        if(GameData.Instance.GetInt(dayNmae, 0) == 1) {
+        if(GameData.Instance.GetInt(dayKey, 0) == 1) {
             Have_False.SetActive(true);
             Have_True.SetActive(false);
             Liang.SetActive(false);

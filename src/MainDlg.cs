@@ -167,10 +167,10 @@ public class MainDlg : UIDlg
         if (UserData.Instance != null)
         {
             ShowComment();
-            bool a0 = GameData.Instance.GetBool("dayBool0", false);
-            bool a1 = GameData.Instance.GetBool("dayBool1", false);
-            bool a2 = GameData.Instance.GetBool("dayBool2", false);
-            bool a3 = GameData.Instance.GetBool("dayBool3", false);
+            bool dayBool0 = GameData.Instance.GetBool("dayBool0", false);
+            bool dayBool1 = GameData.Instance.GetBool("dayBool1", false);
+            bool dayBool2 = GameData.Instance.GetBool("dayBool2", false);
+            bool dayBool3 = GameData.Instance.GetBool("dayBool3", false);
             // Expects at least four daily targets; fewer throws ArgumentOutOfRangeException.
             int dayNum0 = UserData.Instance.targetDayNumList[0];
             int dayNum1 = UserData.Instance.targetDayNumList[1];
@@ -181,74 +181,74 @@ public class MainDlg : UIDlg
             {
                 hongBaoAnim2.Play("HongBaoAnim2");
             }));
-            int pD = UserData.Instance.pigNumDay;
-            int pW = UserData.Instance.pigNumWeek;
-            int tWN = UserData.Instance.targetPigNumWeek;
+            int dayPigs = UserData.Instance.pigNumDay;
+            int weekPigs = UserData.Instance.pigNumWeek;
+            int weekTarget = UserData.Instance.targetPigNumWeek;
             // The prompt shows when any unclaimed daily target or the unclaimed weekly target has
             // been reached.
-            if ((pD >= dayNum0 && !a0) || (pD >= dayNum1 && !a1) || (pD >= dayNum2 && !a2) || (pD >= dayNum3 && !a3) || (pW >= tWN && !UserData.Instance.weekBool))
+            if ((dayPigs >= dayNum0 && !dayBool0) || (dayPigs >= dayNum1 && !dayBool1) || (dayPigs >= dayNum2 && !dayBool2) || (dayPigs >= dayNum3 && !dayBool3) || (weekPigs >= weekTarget && !UserData.Instance.weekBool))
             {
                 pigImageAnim.Play("PigImageAnim");
                 prompt.SetActive(true);
                 // The weekly goal takes priority; the count is capped at the target, e.g. 130 of
                 // 100 shows 100/100.
-                if (pW >= tWN && !UserData.Instance.weekBool)
+                if (weekPigs >= weekTarget && !UserData.Instance.weekBool)
                 {
-                    if (pW <= tWN)
+                    if (weekPigs <= weekTarget)
                     {
-                        pigNumDay.text = pW.ToString();
+                        pigNumDay.text = weekPigs.ToString();
                     }
                     else
                     {
-                        pigNumDay.text = tWN.ToString();
+                        pigNumDay.text = weekTarget.ToString();
                     }
-                    targetPigNumDay.text = tWN.ToString();
+                    targetPigNumDay.text = weekTarget.ToString();
                 }
                 else
                 {
                     // Shows the first reached but unclaimed daily target as both count and goal.
-                    int qq = 0;
+                    int reachedIndex = 0;
                     for (int i = 0; i < UserData.Instance.targetDayNumList.Count; i++)
                     {
                         string j = "dayBool" + i;
-                        if (pD >= UserData.Instance.targetDayNumList[i] && !GameData.Instance.GetBool(j, false))
+                        if (dayPigs >= UserData.Instance.targetDayNumList[i] && !GameData.Instance.GetBool(j, false))
                         {
-                            qq = i;
+                            reachedIndex = i;
                             break;
                         }
                     }
-                    pigNumDay.text = UserData.Instance.targetDayNumList[qq].ToString();
-                    targetPigNumDay.text = UserData.Instance.targetDayNumList[qq].ToString();
+                    pigNumDay.text = UserData.Instance.targetDayNumList[reachedIndex].ToString();
+                    targetPigNumDay.text = UserData.Instance.targetDayNumList[reachedIndex].ToString();
                 }
             }
             else
             {
                 prompt.SetActive(false);
                 pigImageAnim.transform.localRotation = Quaternion.Euler(0, 0, 0);
-                pigNumDay.text = pD.ToString();
-                int targetQQ = 0;
-                int dd1 = 0;
+                pigNumDay.text = dayPigs.ToString();
+                int nextIndex = 0;
+                int passed = 0;
                 for (int i = 0; i < UserData.Instance.targetDayNumList.Count; i++)
                 {
                     string j = "dayBool" + i;
-                    // Finds the next unclaimed target not yet reached; dd1 counts targets skipped
-                    // before it.
-                    if (pD < UserData.Instance.targetDayNumList[i] && !GameData.Instance.GetBool(j, false))
+                    // Finds the next unclaimed target not yet reached; passed counts the targets
+                    // skipped before it.
+                    if (dayPigs < UserData.Instance.targetDayNumList[i] && !GameData.Instance.GetBool(j, false))
                     {
-                        targetQQ = i;
+                        nextIndex = i;
                         break;
                     }
-                    dd1++;
+                    passed++;
                 }
                 // When all four are passed or claimed, the weekly target is shown as the goal
                 // instead.
-                if (dd1 < 4)
+                if (passed < 4)
                 {
-                    targetPigNumDay.text = UserData.Instance.targetDayNumList[targetQQ].ToString();
+                    targetPigNumDay.text = UserData.Instance.targetDayNumList[nextIndex].ToString();
                 }
                 else
                 {
-                    targetPigNumDay.text = tWN.ToString();
+                    targetPigNumDay.text = weekTarget.ToString();
                 }
             }
         }

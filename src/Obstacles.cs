@@ -28,7 +28,7 @@ public class Obstacles : MonoBehaviour
     private bool UpOrDownUse;
     private int UpOrDownUseFlag = 1;//是+1 -1
     private float UpOrDown_Y = 0f;
-    private bool leftOrRightUse2 = false;
+    private bool leftOrRightUse = false;
     [Header("是否往两边缩")]
     public bool moveOpen = false;
     private bool _moveOpen = false;//真正开启事件
@@ -56,9 +56,9 @@ public class Obstacles : MonoBehaviour
     /// Inspector values captured in Start; Update restores them before adding the speed-tier
     /// offset, so the offset never stacks.
     /// </summary>
-    private float distance2;
-    private float distance3;
-    private float distance4;
+    private float baseDistance;
+    private float baseUnilateralDistance;
+    private float baseOneMoveDistance;
 
     public int _increaseNum4 = 30;
 
@@ -93,17 +93,17 @@ public class Obstacles : MonoBehaviour
     private void OnEnable()
     {
         // Zero means Start has not run yet, so the inspector value is kept as it is.
-        if (distance2 != 0)
+        if (baseDistance != 0)
         {
-            distance = distance2;
+            distance = baseDistance;
         }
-        if (distance3 != 0)
+        if (baseUnilateralDistance != 0)
         {
-            unilateral.triggerDistance = distance3;
+            unilateral.triggerDistance = baseUnilateralDistance;
         }
-        if (distance4 != 0)
+        if (baseOneMoveDistance != 0)
         {
-            OneMove.distance = distance4;
+            OneMove.distance = baseOneMoveDistance;
         }
         // The base distances carry no tier offset, so Update adds the current one again.
         _increaseNum4 = 0;
@@ -115,13 +115,13 @@ public class Obstacles : MonoBehaviour
         _moveOpen = false;
         oneMoveOpen = false;
         UpOrDownUse = false;
-        leftOrRightUse2 = false;
+        leftOrRightUse = false;
         UpOrDown_Y = 0f;
         // IncreaseSpeedData is set in Start, so the saved positions exist, zero or not.
         //一般障碍物恢复
         if ((obj != null) && (IncreaseSpeedData != null))
         {
-            leftOrRightUse2 = false;
+            leftOrRightUse = false;
             obj.transform.localPosition = objV3;
         }
         //罗马柱恢复
@@ -144,9 +144,9 @@ public class Obstacles : MonoBehaviour
     void Start()
     {
         IncreaseSpeedData = ConfigList.Instance.IncreaseSpeedConfig;
-        distance2 = distance;
-        distance3 = unilateral.triggerDistance;
-        distance4 = OneMove.distance;
+        baseDistance = distance;
+        baseUnilateralDistance = unilateral.triggerDistance;
+        baseOneMoveDistance = OneMove.distance;
         // No tier offset is applied yet; Update compares against this and adds the current one.
         _increaseNum4 = 0;
         if (obj != null)
@@ -182,9 +182,9 @@ public class Obstacles : MonoBehaviour
             // base 20 plus offset 10 gives 30, not 20 plus every offset seen so far.
             if (_increaseNum4 != PlayerControl.Instance.increaseNum4)
             {
-                distance = distance2;
-                unilateral.triggerDistance = distance3;
-                OneMove.distance = distance4;
+                distance = baseDistance;
+                unilateral.triggerDistance = baseUnilateralDistance;
+                OneMove.distance = baseOneMoveDistance;
                 _increaseNum4 = PlayerControl.Instance.increaseNum4;
 
                 distance += TriggerDistance;
@@ -210,30 +210,30 @@ public class Obstacles : MonoBehaviour
                     if (UpOrDownUse)
                     {
                         //自动识别区分上下方向
-                        var a = objV3.y + disUpOrDown;
-                        var b = objV3.y - disUpOrDown;
+                        var top = objV3.y + disUpOrDown;
+                        var bottom = objV3.y - disUpOrDown;
 
                         // The flag flips only after the object passes a bound, so it overshoots by
                         // up to one frame's step. A negative speed reverses the flag, so the
                         // product still heads back inside the range.
                         if (speed >= 0)
                         {
-                            if (obj.transform.localPosition.y > a)
+                            if (obj.transform.localPosition.y > top)
                             {
                                 UpOrDownUseFlag = -1;
                             }
-                            if (obj.transform.localPosition.y < b)
+                            if (obj.transform.localPosition.y < bottom)
                             {
                                 UpOrDownUseFlag = 1;
                             }
                         }
                         else
                         {
-                            if (obj.transform.localPosition.y > a)
+                            if (obj.transform.localPosition.y > top)
                             {
                                 UpOrDownUseFlag = 1;
                             }
-                            if (obj.transform.localPosition.y < b)
+                            if (obj.transform.localPosition.y < bottom)
                             {
                                 UpOrDownUseFlag = -1;
                             }
@@ -293,28 +293,28 @@ public class Obstacles : MonoBehaviour
     {
         if (unilateral.obj != null)
         {
-            var a = unilateral.obj.localScale.x;
-            var x = unilateral.obj.localScale.y;
-            var c = unilateral.obj.localScale.z;
-            float Z = unilateral.obj.position.z;
+            var scaleX = unilateral.obj.localScale.x;
+            var scaleY = unilateral.obj.localScale.y;
+            var scaleZ = unilateral.obj.localScale.z;
+            float objZ = unilateral.obj.position.z;
 
             float d = Mathf.Abs(unilateral.distance * Mathf.Sin(Time.time * unilateral.speed));
 
             if (unilateral.HorizontalBool)
             {
-                unilateral.obj.localScale = new Vector3(unilateralV3.x + d, x, c);
+                unilateral.obj.localScale = new Vector3(unilateralV3.x + d, scaleY, scaleZ);
             }
             // If both flags are set, this vertical assignment runs last and overwrites the
             // horizontal one for this frame.
             if (unilateral.VerticalBool)
             {
-                unilateral.obj.localScale = new Vector3(a, unilateralV3.y + d, c);
+                unilateral.obj.localScale = new Vector3(scaleX, unilateralV3.y + d, scaleZ);
             }
             if (unilateral.notLoopBool && unilateralBool2 == false)
             {
                 var nPlayZ = PlayerControl.Instance.Ball.transform.position.z;
-                var distance = Mathf.Abs(Z - nPlayZ);
-                if (distance <= unilateral.triggerDistance)
+                var playerDistance = Mathf.Abs(objZ - nPlayZ);
+                if (playerDistance <= unilateral.triggerDistance)
                 {
                     unilateralBool = true;
                 }
@@ -326,7 +326,7 @@ public class Obstacles : MonoBehaviour
                     unilateral_d2 += Mathf.Abs(unilateral.distance * Mathf.Sin(Time.deltaTime * unilateral.speed));
                     if (unilateral.speed >= 0)
                     {
-                        unilateral.obj.localScale = new Vector3(unilateralV3.x + unilateral_d2, x, c);
+                        unilateral.obj.localScale = new Vector3(unilateralV3.x + unilateral_d2, scaleY, scaleZ);
                         if (unilateral.obj.localScale.x >= unilateralV3.x + unilateral.distance - 0.2f)
                         {
                             // Setting unilateralBool2 ends the one-shot for good until OnEnable
@@ -342,7 +342,7 @@ public class Obstacles : MonoBehaviour
                     }
                     else
                     {
-                        unilateral.obj.localScale = new Vector3(unilateralV3.x - unilateral_d2, x, c);
+                        unilateral.obj.localScale = new Vector3(unilateralV3.x - unilateral_d2, scaleY, scaleZ);
                         if (unilateral.obj.localScale.x <= unilateralV3.x - unilateral.distance + 0.2f)
                         {
                             unilateralBool2 = true;
@@ -364,13 +364,13 @@ public class Obstacles : MonoBehaviour
         {
             if (OneMove.oneMoveBool)
             {
-                float B = transform.position.z;
+                float z = transform.position.z;
 
-                float y = PlayerControl.Instance.Ball.transform.position.z;
-                float o = Mathf.Abs(B - y);
+                float playerZ = PlayerControl.Instance.Ball.transform.position.z;
+                float dz = Mathf.Abs(z - playerZ);
                 // Triggers on every frame in range, so the move can restart after reaching the end
                 // if the object is later displaced.
-                if (o <= OneMove.distance)
+                if (dz <= OneMove.distance)
                 {
                     oneMoveOpen = true;
                 }

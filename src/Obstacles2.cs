@@ -14,10 +14,10 @@ public class Obstacles2 : MonoBehaviour
     public int speed = 3;
     [Header("保存移动物体的坐标数据")]
     private Vector3 objV3 = Vector3.zero;
-    private bool leftOrRightUse2 = false;
+    private bool leftOrRightUse = false;
     [Header("触发的距离")]
     public float distance = 20f;
-    private int UpOrDownUseFlag = 1;//是+1 -1
+    private int LeftOrRightUseFlag = 1;//是+1 -1
 
     private Vector3 ori;
     private Vector3 des;
@@ -32,7 +32,7 @@ public class Obstacles2 : MonoBehaviour
         // ori is only set in Start, so before Start there is no saved position to go back to.
         if ((obj != null) && (ori != Vector3.zero))
         {
-            leftOrRightUse2 = false;
+            leftOrRightUse = false;
             obj.transform.localPosition = objV3;
         }
 
@@ -60,39 +60,39 @@ public class Obstacles2 : MonoBehaviour
                 if (Mathf.Abs(Cha) <= distance || distance == 0)
                 {
                     // Latches, so the swing keeps running after the ball passes.
-                    leftOrRightUse2 = true;
+                    leftOrRightUse = true;
                 }
-                if (leftOrRightUse2)
+                if (leftOrRightUse)
                 {
                     //自动识别区分左右方向
-                    var a = objV3.x + 2f;
-                    var b = objV3.x - 2f;
+                    var right = objV3.x + 2f;
+                    var left = objV3.x - 2f;
 
                     // Unlike Obstacles, a speed of exactly 0 takes the else branch; that changes
                     // nothing, because zero speed does not move the object.
                     if (speed > 0)
                     {
-                        if (obj.transform.localPosition.x > a)
+                        if (obj.transform.localPosition.x > right)
                         {
-                            UpOrDownUseFlag = -1;
+                            LeftOrRightUseFlag = -1;
                         }
-                        if (obj.transform.localPosition.x < b)
+                        if (obj.transform.localPosition.x < left)
                         {
-                            UpOrDownUseFlag = 1;
+                            LeftOrRightUseFlag = 1;
                         }
                     }
                     else
                     {
-                        if (obj.transform.localPosition.x > a)
+                        if (obj.transform.localPosition.x > right)
                         {
-                            UpOrDownUseFlag = 1;
+                            LeftOrRightUseFlag = 1;
                         }
-                        if (obj.transform.localPosition.x < b)
+                        if (obj.transform.localPosition.x < left)
                         {
-                            UpOrDownUseFlag = -1;
+                            LeftOrRightUseFlag = -1;
                         }
                     }
-                    obj.transform.Translate(new Vector3(UpOrDownUseFlag, 0, 0) * Time.deltaTime * speed);
+                    obj.transform.Translate(new Vector3(LeftOrRightUseFlag, 0, 0) * Time.deltaTime * speed);
                 }
             }           
         }

@@ -100,11 +100,11 @@ public class PigInfoItem : MonoBehaviour
     void Info()
     {
         var haveNum = UserData.Instance.pigNumDay;
-        var haveNum2 = UserData.Instance.pigNumWeek;
-        var targetNum2 = UserData.Instance.targetPigNumWeek;
+        var haveNumWeek = UserData.Instance.pigNumWeek;
+        var targetNumWeek = UserData.Instance.targetPigNumWeek;
         if (type == "day")
         {
-            var nBool = "dayBool" + index;
+            var dayBoolKey = "dayBool" + index;
             // index must be a valid position in targetDayNumList.
             var targetNum = UserData.Instance.targetDayNumList[index];
 
@@ -122,7 +122,7 @@ public class PigInfoItem : MonoBehaviour
 
             // A claimed flag takes priority over the count, so a claimed row never shows as
             // claimable again.
-            if (GameData.Instance.GetBool(nBool, false))
+            if (GameData.Instance.GetBool(dayBoolKey, false))
             {
                 Show(false, true, false, 1, 1, 1);
             }
@@ -141,13 +141,13 @@ public class PigInfoItem : MonoBehaviour
         }
         else
         {
-            if (haveNum2 <= targetNum2)
+            if (haveNumWeek <= targetNumWeek)
             {
-                haveNumPig.text = haveNum2 + "/" + targetNum2;
+                haveNumPig.text = haveNumWeek + "/" + targetNumWeek;
             }
             else
             {
-                haveNumPig.text = targetNum2 + "/" + targetNum2;
+                haveNumPig.text = targetNumWeek + "/" + targetNumWeek;
             }
 
             if (UserData.Instance.weekBool)
@@ -156,7 +156,7 @@ public class PigInfoItem : MonoBehaviour
             }
             else
             {
-                if (haveNum2 >= targetNum2)
+                if (haveNumWeek >= targetNumWeek)
                 {
                     Show(true, false, false, 2, 0, 2);
                 }

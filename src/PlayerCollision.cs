@@ -118,10 +118,8 @@ public class PlayerCollision : MonoBehaviour {
             {
                 nBallX = 0;
             }
-            // Declares a new local that hides the obj22 field, so Change still reads the field's
-            // default value.
-            var obj22 = new Vector3(-nBallX,-815,0);
-            PigUpAnimPool._instance.Create(obj22);
+            var pigPos = new Vector3(-nBallX,-815,0);
+            PigUpAnimPool._instance.Create(pigPos);
         
             other.gameObject.GetComponent<ItemInfo>().restore();
         }
@@ -153,12 +151,12 @@ public class PlayerCollision : MonoBehaviour {
                     var nTran = nList[i].GetComponent<RoadPerfad>().Obstacles;
                     for (int j = 0; j < nTran.childCount; j++)
                     {
-                        var x = nTran.GetChild(j).position.z;
-                        var y = PlayerControl.Instance.Ball.transform.position.z;
-                        var newX = x - y;
+                        var obstacleZ = nTran.GetChild(j).position.z;
+                        var ballZ = PlayerControl.Instance.Ball.transform.position.z;
+                        var dz = obstacleZ - ballZ;
                         // Hides every obstacle within 50 units along z of the ball before the
                         // in-place revive.
-                        if (Mathf.Abs(newX) <= 50)
+                        if (Mathf.Abs(dz) <= 50)
                         {
                             nTran.GetChild(j).gameObject.SetActive(false);
                         }
