@@ -55,7 +55,7 @@ public class PlayerControl : MonoBehaviour {
 	/// Working vertical velocity for the current jump. It is reset to jumpSpeed1 on landing, so
 	/// IncreaseSpeed's new jumpSpeed1 only applies from the next jump.
 	/// </summary>
-	private float jumpSpeed2 = 0.4F;
+	private float curJumpSpeed = 0.4F;
 
 	[Header ("是否在地面上，只有在地面上才可以跳越")]
     public bool grounded = true;
@@ -63,7 +63,7 @@ public class PlayerControl : MonoBehaviour {
 	[Header ("球跳下降的速度")]
 	public float dowmSpeed = 0.8F;
 
-	private float downNum = 0;
+	private float fallSpeed = 0;
 
 
 
@@ -83,7 +83,7 @@ public class PlayerControl : MonoBehaviour {
 
 	public  int increaseNum4 = 26;
 
-	private  int increaseNum5 = 12;
+	private  int lineSpeed = 12;
 
 	private float mCamera_Y;
 
@@ -116,7 +116,7 @@ public class PlayerControl : MonoBehaviour {
 	[Header ("速度特效")]
 	public List<ParticleSystem>  suDuXian;
 
-	private bool sp3 = false;
+	private bool speedEasing = false;
 
 	public int increaseId;
 
@@ -139,7 +139,7 @@ public class PlayerControl : MonoBehaviour {
 		ChangeRandom ();
 		SiWang.SetActive (false);
 		xian_liuguang.SetActive (false);
-		jumpSpeed2 = jumpSpeed1;
+		curJumpSpeed = jumpSpeed1;
 	}
 
 	void Start()
@@ -165,7 +165,7 @@ public class PlayerControl : MonoBehaviour {
 			if (SwitchMove)
 			{	
 
-                if (!sp3) IncreaseSpeed();
+                if (!speedEasing) IncreaseSpeed();
                 Deceleration();
 				Deceleration2 ();
 
@@ -346,16 +346,16 @@ public class PlayerControl : MonoBehaviour {
 		// The velocity drops by acceleration each second, and the apex is reached when it hits 0.
 		// A smaller acceleration keeps it rising longer, which is why the header says a smaller
 		// value means a higher jump.
-		// jumpSpeed2 is a rise per 1/60 s, scaled by the frame time.
-		jumpSpeed2 -= acceleration*Time.deltaTime;
-		float y = Ball.transform.localPosition.y+jumpSpeed2*Time.deltaTime*60;
-		// jumpSpeed2 is added twice, once in y and again here, so each frame rises by two times
+		// curJumpSpeed is a rise per 1/60 s, scaled by the frame time.
+		curJumpSpeed -= acceleration*Time.deltaTime;
+		float y = Ball.transform.localPosition.y+curJumpSpeed*Time.deltaTime*60;
+		// curJumpSpeed is added twice, once in y and again here, so each frame rises by two times
 		// the velocity.
-		Ball.transform.localPosition = new Vector3 (Ball.transform.localPosition.x, y+jumpSpeed2*Time.deltaTime*60, 0);
-		if (jumpSpeed2 <= 0) 
+		Ball.transform.localPosition = new Vector3 (Ball.transform.localPosition.x, y+curJumpSpeed*Time.deltaTime*60, 0);
+		if (curJumpSpeed <= 0) 
 		{
 			grounded = true;
-			jumpSpeed2 = jumpSpeed1;
+			curJumpSpeed = jumpSpeed1;
 			// Marks that a jump has ended, so the first grounded frame in Down vibrates once.
 			daoji = true;
 		}
@@ -370,8 +370,8 @@ public class PlayerControl : MonoBehaviour {
 		{
 			// The fall speed grows by acceleration each second, until the ball is within 0.1 of
 			// the ground and snaps to 0.
-			downNum += acceleration * Time.deltaTime;
-			float y = Ball.transform.localPosition.y - downNum * Time.deltaTime * 60;
+			fallSpeed += acceleration * Time.deltaTime;
+			float y = Ball.transform.localPosition.y - fallSpeed * Time.deltaTime * 60;
 			Ball.transform.localPosition = new Vector3 (Ball.transform.localPosition.x, y, 0);
 		} 
 		else 
@@ -385,9 +385,9 @@ public class PlayerControl : MonoBehaviour {
 			// When grounded, the spin rate matches the forward speed again after being lowered to
 			// 10 during the jump.
 			rotationSpeed = playerSpeed;
-			downNum = 0;
+			fallSpeed = 0;
 			grounded = true;
-			jumpSpeed2 = jumpSpeed1;
+			curJumpSpeed = jumpSpeed1;
 			Ball.transform.localPosition = new Vector3 (Ball.transform.localPosition.x, 0, 0);
 		}
 	}
@@ -491,10 +491,10 @@ public class PlayerControl : MonoBehaviour {
 		}
 
 		// Tail2 takes a fresh instance of the Tail template, which itself is never changed.
-		GameObject newBall = GameObject.Instantiate (Tail);
-		newBall.transform.parent = TailParent.transform;
-		newBall.transform.localPosition = new Vector3 (Ball.transform.localPosition.x, -0.33F, 1F);
-		Tail2 = newBall;
+		GameObject newTail = GameObject.Instantiate (Tail);
+		newTail.transform.parent = TailParent.transform;
+		newTail.transform.localPosition = new Vector3 (Ball.transform.localPosition.x, -0.33F, 1F);
+		Tail2 = newTail;
 		Ball.SetActive(true);
 		Ball.transform.localPosition = new Vector3(0, 0, 0);
    }
@@ -582,70 +582,70 @@ public class PlayerControl : MonoBehaviour {
 				}
 
 				changeIndex = changeIndexNum;
-				vv2 = UserData.Instance._SkyColor.MainCamera.backgroundColor;
-				vv = UserData.Instance._SkyColor.SkyBgColor [changeIndex];
+				skyColor = UserData.Instance._SkyColor.MainCamera.backgroundColor;
+				skyTargetColor = UserData.Instance._SkyColor.SkyBgColor [changeIndex];
 				changeBool = true;
 			}
 		}
 	}
 
-	private void Change2()
+	private void ChangeSkyColor()
 	{
-		if (UserData.Instance._SkyColor.MainCamera.backgroundColor != vv) 
+		if (UserData.Instance._SkyColor.MainCamera.backgroundColor != skyTargetColor) 
 		{
 			// Each channel moves 0.001 per call toward the target, so a full 0-to-1 change takes
 			// 1000 calls.
-			if (vv2.r < vv.r) {
-				vv2.r += 0.001f;
+			if (skyColor.r < skyTargetColor.r) {
+				skyColor.r += 0.001f;
 			}
-			else if(vv2.r > vv.r)
+			else if(skyColor.r > skyTargetColor.r)
 			{
-				vv2.r -= 0.001f;
+				skyColor.r -= 0.001f;
 			}
 			else
 			{
-				vv2.r = vv.r;
+				skyColor.r = skyTargetColor.r;
 			}
 
 
 
-			if (vv2.g < vv.g) {
-				vv2.g += 0.001f;
+			if (skyColor.g < skyTargetColor.g) {
+				skyColor.g += 0.001f;
 			}
-			else if(vv2.g > vv.g)
+			else if(skyColor.g > skyTargetColor.g)
 			{
-				vv2.g -= 0.001f;
+				skyColor.g -= 0.001f;
 			}
 			else
 			{
-				vv2.g = vv.g;
+				skyColor.g = skyTargetColor.g;
 			}
 
 
 
 
-			if (vv2.b < vv.b) {
-				vv2.b += 0.001f;
+			if (skyColor.b < skyTargetColor.b) {
+				skyColor.b += 0.001f;
 			}
-			else if(vv2.b > vv.b)
+			else if(skyColor.b > skyTargetColor.b)
 			{
-				vv2.b -= 0.001f;
+				skyColor.b -= 0.001f;
 			}
 			else
 			{
-				vv2.b = vv.b;
+				skyColor.b = skyTargetColor.b;
 			}
 
 
-			UserData.Instance._SkyColor.MainCamera.backgroundColor = vv2;
-			RenderSettings.fogColor = vv2;
+			UserData.Instance._SkyColor.MainCamera.backgroundColor = skyColor;
+			RenderSettings.fogColor = skyColor;
 
 		}
 	}
 
 
-	private Color vv2;
-	private Color vv;
+	private Color skyColor;
+	private Color skyTargetColor;
 	private int changeIndex;
 	private bool changeBool = false;
 
@@ -690,181 +690,181 @@ public class PlayerControl : MonoBehaviour {
 			// starts from a higher row (0, 3 or 5), and the rows beyond 11 map to id 12.
 			if (score >= 0 && score < IncreaseSpeedConfig.GetInfo (0).Distance) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 0;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (0).Distance && score < IncreaseSpeedConfig.GetInfo (1).Distance) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 1;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (1).Distance && score < IncreaseSpeedConfig.GetInfo (2).Distance) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 2;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (2).Distance && score < IncreaseSpeedConfig.GetInfo (3).Distance) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 3;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (3).Distance && score < IncreaseSpeedConfig.GetInfo (4).Distance) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 4;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (4).Distance && score < IncreaseSpeedConfig.GetInfo (5).Distance) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 5;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (5).Distance && score < IncreaseSpeedConfig.GetInfo (6).Distance) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 6;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (6).Distance && score < IncreaseSpeedConfig.GetInfo (7).Distance) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 7;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (7).Distance && score < IncreaseSpeedConfig.GetInfo (8).Distance) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 8;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (8).Distance && score < IncreaseSpeedConfig.GetInfo (9).Distance) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 9;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (9).Distance && score < IncreaseSpeedConfig.GetInfo (10).Distance) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 10;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (10).Distance && score < IncreaseSpeedConfig.GetInfo (11).Distance) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 11;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (11).Distance) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 12;
 			}
 
 			// This assignment is repeated for each mode. With an unknown speedId, the previous
 			// increaseId is kept.
-			increaseNum5 = IncreaseSpeedConfig.GetInfo (increaseId).PlayerSpeed;
+			lineSpeed = IncreaseSpeedConfig.GetInfo (increaseId).PlayerSpeed;
 		}
 
 		if (UserData.Instance.speedId == 1) 
 		{
 			if (score >= 0 && score < IncreaseSpeedConfig.GetInfo (3).Distance1) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 3;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (3).Distance1 && score < IncreaseSpeedConfig.GetInfo (4).Distance1) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 4;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (4).Distance1 && score < IncreaseSpeedConfig.GetInfo (5).Distance1) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 5;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (5).Distance1 && score < IncreaseSpeedConfig.GetInfo (6).Distance1) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 6;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (6).Distance1 && score < IncreaseSpeedConfig.GetInfo (7).Distance1) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 7;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (7).Distance1 && score < IncreaseSpeedConfig.GetInfo (8).Distance1) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 8;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (8).Distance1 && score < IncreaseSpeedConfig.GetInfo (9).Distance1) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 9;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (9).Distance1 && score < IncreaseSpeedConfig.GetInfo (10).Distance1) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 10;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (10).Distance1 && score < IncreaseSpeedConfig.GetInfo (11).Distance1) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 11;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (11).Distance1) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 12;
 			}
 
-			increaseNum5 = IncreaseSpeedConfig.GetInfo (increaseId).PlayerSpeed;
+			lineSpeed = IncreaseSpeedConfig.GetInfo (increaseId).PlayerSpeed;
 		}
 
 		if (UserData.Instance.speedId == 2) 
 		{
 			if (score >= 0 && score < IncreaseSpeedConfig.GetInfo (5).Distance2) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 5;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (5).Distance2 && score < IncreaseSpeedConfig.GetInfo (6).Distance2) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 6;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (6).Distance2 && score < IncreaseSpeedConfig.GetInfo (7).Distance2) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 7;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (7).Distance2 && score < IncreaseSpeedConfig.GetInfo (8).Distance2) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 8;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (8).Distance2 && score < IncreaseSpeedConfig.GetInfo (9).Distance2) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 9;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (9).Distance2 && score < IncreaseSpeedConfig.GetInfo (10).Distance2) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 10;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (10).Distance2 && score < IncreaseSpeedConfig.GetInfo (11).Distance2) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 11;
 			}
 			if (score >= IncreaseSpeedConfig.GetInfo (11).Distance2) 
 			{
-				sp3 = true;
+				speedEasing = true;
 				increaseId = 12;
 			}
 
-			increaseNum5 = IncreaseSpeedConfig.GetInfo (increaseId).PlayerSpeed;
+			lineSpeed = IncreaseSpeedConfig.GetInfo (increaseId).PlayerSpeed;
 		}
 
 		increaseNum4 = IncreaseSpeedConfig.GetInfo (increaseId).PlayerSpeed;
 
 
-		if (sp3) 
+		if (speedEasing) 
 		{
 			increaseNum3 += 0.25f;
 			if (increaseNum3 <= increaseNum4) 
@@ -875,17 +875,17 @@ public class PlayerControl : MonoBehaviour {
 			else 
 			{
 				increaseNum3 = increaseNum4;
-				sp3 = false;
+				speedEasing = false;
 			}
 		}
 
 
 
 		ParticleSystem.MainModule main=suDuXian [0].main;
-		main.startSpeed = increaseNum5;
+		main.startSpeed = lineSpeed;
 
 		ParticleSystem.MainModule main2=suDuXian [1].main;
-		main2.startSpeed = increaseNum5;
+		main2.startSpeed = lineSpeed;
 
 
 		// The config stores these values as strings. A value that is not a number makes
@@ -914,14 +914,14 @@ public class PlayerControl : MonoBehaviour {
 		{
 			increaseNum3 = 50;
 		}
-		sp3 = true;
+		speedEasing = true;
 		SpeedInfo._instance._rotation2 = increaseNum3 * -3.2f; 
 		UserData.Instance.addSpeed = true;
 	}
 
 	public void Deceleration()
 	{
-		if (sp3) 
+		if (speedEasing) 
 		{
 			
 			increaseNum3 -= DecelerationNum;
@@ -937,7 +937,7 @@ public class PlayerControl : MonoBehaviour {
 				this.playerSpeed = increaseNum4;
 				this.rotationSpeed = increaseNum4;
 
-				sp3 = false;
+				speedEasing = false;
 			}
 
 		}
@@ -945,17 +945,17 @@ public class PlayerControl : MonoBehaviour {
 
 	public void PassCheckpoint()
 	{
-		int a = GameData.Instance.GetInt ("nowCheckpointNum", 0);
-		a += 1;
+		int checkpointNum = GameData.Instance.GetInt ("nowCheckpointNum", 0);
+		checkpointNum += 1;
 
 		// There are only eight stages, indexes 0 to 7. Going past the last stage keeps replaying
 		// index 7 and counts the extra clears in NoCheckpoint.
-		if (a >= 8) 
+		if (checkpointNum >= 8) 
 		{
 			
 			Debug.LogError ("没有关卡了重复第8关...");
 
-			a = 7;
+			checkpointNum = 7;
 
 			int num = GameData.Instance.GetInt ("NoCheckpoint", 0);
 			num += 1;
@@ -963,7 +963,7 @@ public class PlayerControl : MonoBehaviour {
 			UserData.Instance.NoCheckpoint = num;
 		}
 
-		GameData.Instance.SetInt ("nowCheckpointNum", a);
+		GameData.Instance.SetInt ("nowCheckpointNum", checkpointNum);
 		UserData.Instance.nowCheckpointNum = GameData.Instance.GetInt ("nowCheckpointNum", 0);
 
 		YesCheckpoint = true;
