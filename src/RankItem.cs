@@ -35,18 +35,18 @@ public class RankItem : MonoBehaviour {
     public void InitInfo(rankData data,int _RankIndex) {
         LevelConfig LevelConfig = ConfigList.Instance.LevelConfig;
         //等级头像
-        int LeveNum = 0;
-        // LeveNum becomes the first level whose Score is above data.score; a score past every
+        int levelIndex = 0;
+        // levelIndex becomes the first level whose Score is above data.score; a score past every
         // level gets 6.
         for (int i = 0; i < leveSprite.Count; i++) {
             if (data.score < LevelConfig.GetInfo(i).Score) {
-                LeveNum = i;
+                levelIndex = i;
                 break;
             }else {
-                LeveNum = 6;
+                levelIndex = 6;
             }
         }
-        leveImage.sprite = leveSprite[LeveNum];
+        leveImage.sprite = leveSprite[levelIndex];
         RankIndex.text = _RankIndex.ToString();
         NickName.text = data.nickName;
         Score.text = data.score + "超越";

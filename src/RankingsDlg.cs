@@ -207,13 +207,13 @@ public class RankingsDlg : UIDlg
         NickName.color = c;
         Score.color = c;
 
-        LevelConfig dt = ConfigList.Instance.LevelConfig;
+        LevelConfig levelConfig = ConfigList.Instance.LevelConfig;
         int index = 0;
         // The level is the first band whose threshold is above the best score; reaching every
         // threshold gives index 6, so leveSprite needs at least seven sprites.
         for (int i = 0; i < leveSprite.Count; i++)
         {
-            if (GameData.Instance.GetInt("maxScore", 0) < dt.GetInfo(i).Score)
+            if (GameData.Instance.GetInt("maxScore", 0) < levelConfig.GetInfo(i).Score)
             {
                 index = i;
                 break;

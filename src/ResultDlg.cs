@@ -172,46 +172,46 @@ public class ResultDlg : MonoBehaviour
     /// </summary>
     public void ShowRanking()
     {
-        List<rankData> locarank = UserData.Instance.localRankData;
+        List<rankData> localRank = UserData.Instance.localRankData;
         rankData d = new rankData();
         d.score = GameData.Instance.GetInt("maxScore", 0);
         d.nickName = GameData.Instance.GetString("nickName", string.Empty);
         d.avatarID = GameData.Instance.GetString("avatarID", string.Empty);
-        int my = int.Parse(GameData.Instance.GetString("myrankIndex", "0"));
+        int myRankIndex = int.Parse(GameData.Instance.GetString("myrankIndex", "0"));
 
-        if (locarank.Count != 0)
+        if (localRank.Count != 0)
         {
             // The player's old entry (1-based myrankIndex) is replaced with the current best, then
             // the list is re-sorted using rankData's own ordering.
-            for (int i = 1; i <= locarank.Count; i++)
+            for (int i = 1; i <= localRank.Count; i++)
             {
-                if (i == my)
+                if (i == myRankIndex)
                 {
-                    locarank.Remove(locarank[i - 1]);
-                    locarank.Add(d);    //本地新的数据
+                    localRank.Remove(localRank[i - 1]);
+                    localRank.Add(d);    //本地新的数据
                 }
             }
-            locarank.Sort();
+            localRank.Sort();
 
-            for (int j = 0; j < locarank.Count; j++)
+            for (int j = 0; j < localRank.Count; j++)
             {
                 // Stored rankIndex is 0-based, while myrankIndex below is saved 1-based.
-                locarank[j].rankIndex = j.ToString();
+                localRank[j].rankIndex = j.ToString();
             }
 
-            for (int p = 0; p < locarank.Count; p++)
+            for (int p = 0; p < localRank.Count; p++)
             {
                 // The player is found by matching score, name and avatar; if another entry matches
                 // all three, the last match wins.
-                if (locarank[p].score == d.score && locarank[p].nickName == d.nickName && locarank[p].avatarID == d.avatarID)
+                if (localRank[p].score == d.score && localRank[p].nickName == d.nickName && localRank[p].avatarID == d.avatarID)
                 {
                     GameData.Instance.SetString("myrankIndex", (p + 1).ToString());
                 }
             }
 
-            string data = JsonMapper.ToJson(locarank);
+            string data = JsonMapper.ToJson(localRank);
             GameData.Instance.SetString("localRankData", data);
-            UserData.Instance.localRankData = locarank;
+            UserData.Instance.localRankData = localRank;
         }
     }
 
@@ -396,7 +396,7 @@ public class ResultDlg : MonoBehaviour
             index = 3;
             // The skin offer pre-rolls a random locked skin so the preview balls can show it
             // before the ad is watched.
-            Unlock2();      //进行高级球体交换
+            RandomShowPlayer();      //进行高级球体交换
         }
 
         // With no video available, only the first button of each success and fail pair is shown.
@@ -514,8 +514,8 @@ public class ResultDlg : MonoBehaviour
         }
         else
         {
-            List<rankData> locarank = UserData.Instance.localRankData;
-            if (locarank.Count == 0)
+            List<rankData> localRank = UserData.Instance.localRankData;
+            if (localRank.Count == 0)
             {
                 // The first ranking is seeded with 20 placeholder entries instead of inserting the
                 // player.
@@ -529,7 +529,7 @@ public class ResultDlg : MonoBehaviour
     }
 
     //进行高级球体交换
-    private void Unlock2()
+    private void RandomShowPlayer()
     {
         numList = new List<int>();
         for (int i = 1; i < 47; i++)
@@ -556,8 +556,8 @@ public class ResultDlg : MonoBehaviour
 
 
     /// <summary>
-    /// Unlocks and equips the skin picked by Unlock2; showPlayerId keeps its previous value if no
-    /// skin was left to pick.
+    /// Unlocks and equips the skin picked by RandomShowPlayer; showPlayerId keeps its previous value
+    /// if no skin was left to pick.
     /// </summary>
     private void Btn3Click()
     {
@@ -647,18 +647,18 @@ public class ResultDlg : MonoBehaviour
     private void VideoBtn1Back()
     {
         // Random.Range with ints excludes the upper bound, so this gives 125 to 175 diamonds.
-        int ram = UnityEngine.Random.Range(125, 176);
-        UserData.Instance.GiveDiamonds(ram);            //给钻石
+        int diamonds = UnityEngine.Random.Range(125, 176);
+        UserData.Instance.GiveDiamonds(diamonds);            //给钻石
     }
 
     private void VideoBtn2Back()
     {
-        int ram = UnityEngine.Random.Range(1, 101);
+        int roll = UnityEngine.Random.Range(1, 101);
         // 70% chance of diamonds; otherwise a free ordinary skin with no diamond cost.
-        if (ram <= 70)
+        if (roll <= 70)
         {
-            int ram2 = UnityEngine.Random.Range(125, 176);
-            UserData.Instance.GiveDiamonds(ram2);            //给钻石
+            int diamonds = UnityEngine.Random.Range(125, 176);
+            UserData.Instance.GiveDiamonds(diamonds);            //给钻石
         }
         else
         {

@@ -276,53 +276,53 @@ public class UserData : MonoBehaviour
         if (_SkyColor.NewSkyColor == 7)//显示黑色字体
         {
             // Color takes 0–1 floats, so 255 clamps to full when rendered.
-            Color aa = new Color(0, 0, 0, 255);
-            _SkyColor.FingerImgAnim[0].color = aa;
-            _SkyColor.FingerImgAnim[1].color = aa;
-            _SkyColor.RunMi.color = aa;
-            _SkyColor.DiamondsText.color = aa;
+            Color textColor = new Color(0, 0, 0, 255);
+            _SkyColor.FingerImgAnim[0].color = textColor;
+            _SkyColor.FingerImgAnim[1].color = textColor;
+            _SkyColor.RunMi.color = textColor;
+            _SkyColor.DiamondsText.color = textColor;
             _SkyColor.maxScoreMaterial.mainTexture = _SkyColor.MaxScoreTexture[1];
-            _SkyColor.MaxScoreText.color = aa;
-            _SkyColor.MaxScoreObj[0].color = aa;
-            _SkyColor.MaxScoreObj[1].color = aa;
-            _SkyColor.mainMaxScore[0].color = aa;
-            _SkyColor.mainMaxScore[1].color = aa;
-            _SkyColor.ResultMaxScore[0].color = aa;
-            _SkyColor.ResultMaxScore[1].color = aa;
+            _SkyColor.MaxScoreText.color = textColor;
+            _SkyColor.MaxScoreObj[0].color = textColor;
+            _SkyColor.MaxScoreObj[1].color = textColor;
+            _SkyColor.mainMaxScore[0].color = textColor;
+            _SkyColor.mainMaxScore[1].color = textColor;
+            _SkyColor.ResultMaxScore[0].color = textColor;
+            _SkyColor.ResultMaxScore[1].color = textColor;
 
         }
         else if (_SkyColor.NewSkyColor == 0)
         {
-            Color aa = new Color(255, 255, 255, 255);
-            _SkyColor.FingerImgAnim[0].color = aa;
-            _SkyColor.FingerImgAnim[1].color = aa;
-            _SkyColor.RunMi.color = aa;
-            _SkyColor.DiamondsText.color = aa;
+            Color textColor = new Color(255, 255, 255, 255);
+            _SkyColor.FingerImgAnim[0].color = textColor;
+            _SkyColor.FingerImgAnim[1].color = textColor;
+            _SkyColor.RunMi.color = textColor;
+            _SkyColor.DiamondsText.color = textColor;
             _SkyColor.maxScoreMaterial.mainTexture = _SkyColor.MaxScoreTexture[0];
-            _SkyColor.MaxScoreText.color = aa;
-            _SkyColor.MaxScoreObj[0].color = aa;
-            _SkyColor.MaxScoreObj[1].color = aa;
-            _SkyColor.mainMaxScore[0].color = aa;
-            _SkyColor.mainMaxScore[1].color = aa;
-            _SkyColor.ResultMaxScore[0].color = aa;
-            _SkyColor.ResultMaxScore[1].color = aa;
+            _SkyColor.MaxScoreText.color = textColor;
+            _SkyColor.MaxScoreObj[0].color = textColor;
+            _SkyColor.MaxScoreObj[1].color = textColor;
+            _SkyColor.mainMaxScore[0].color = textColor;
+            _SkyColor.mainMaxScore[1].color = textColor;
+            _SkyColor.ResultMaxScore[0].color = textColor;
+            _SkyColor.ResultMaxScore[1].color = textColor;
         }
         else
         {
             //主要的
-            Color aa = new Color(255, 255, 255, 255);
-            _SkyColor.FingerImgAnim[0].color = aa;
-            _SkyColor.FingerImgAnim[1].color = aa;
-            _SkyColor.RunMi.color = aa;
-            _SkyColor.DiamondsText.color = aa;
+            Color textColor = new Color(255, 255, 255, 255);
+            _SkyColor.FingerImgAnim[0].color = textColor;
+            _SkyColor.FingerImgAnim[1].color = textColor;
+            _SkyColor.RunMi.color = textColor;
+            _SkyColor.DiamondsText.color = textColor;
             _SkyColor.maxScoreMaterial.mainTexture = _SkyColor.MaxScoreTexture[0];
-            _SkyColor.MaxScoreText.color = aa;
-            _SkyColor.MaxScoreObj[0].color = aa;
-            _SkyColor.MaxScoreObj[1].color = aa;
-            _SkyColor.mainMaxScore[0].color = aa;
-            _SkyColor.mainMaxScore[1].color = aa;
-            _SkyColor.ResultMaxScore[0].color = aa;
-            _SkyColor.ResultMaxScore[1].color = aa;
+            _SkyColor.MaxScoreText.color = textColor;
+            _SkyColor.MaxScoreObj[0].color = textColor;
+            _SkyColor.MaxScoreObj[1].color = textColor;
+            _SkyColor.mainMaxScore[0].color = textColor;
+            _SkyColor.mainMaxScore[1].color = textColor;
+            _SkyColor.ResultMaxScore[0].color = textColor;
+            _SkyColor.ResultMaxScore[1].color = textColor;
 
         }
 
@@ -359,9 +359,9 @@ public class UserData : MonoBehaviour
             if (time2 % 10 == 0)
             {
                 time2 = 0;
-                string ss = System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
-                Debug.Log("10秒保存一次时间... " + ss);
-                GameData.Instance.SetString("ReceiveTime", ss);
+                string now = System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                Debug.Log("10秒保存一次时间... " + now);
+                GameData.Instance.SetString("ReceiveTime", now);
             }
         }
     }
@@ -373,23 +373,23 @@ public class UserData : MonoBehaviour
     {
         int _maxscore = GameData.Instance.GetInt("maxScore", 0);
         LevelConfig mLevelConfig = ConfigList.Instance.LevelConfig;
-        int _i = -1;
+        int lvIndex = -1;
         for (int i = 0; i < 7; i++)
         {
             if (_maxscore < mLevelConfig.GetInfo(i).Score && _maxscore > 0)
             {
-                _i = i;
+                lvIndex = i;
                 break;
             }
             if (_maxscore >= mLevelConfig.GetInfo(6).Score)
             {
-                _i = 6;
+                lvIndex = 6;
                 break;
             }
         }
-        if (_i != -1)
+        if (lvIndex != -1)
         {
-            Lv = mLevelConfig.GetInfo(_i).Name;//当前段位名字
+            Lv = mLevelConfig.GetInfo(lvIndex).Name;//当前段位名字
         }
         GameData.Instance.SetString("Lv", Lv);
     }
@@ -400,12 +400,12 @@ public class UserData : MonoBehaviour
     public void ChangeLocalRankData(int startLv = 0, int EndLv = 0, System.Action act = null)
     {
         //获取本地的数据
-        string str1 = GameData.Instance.GetString("localRankData", string.Empty);
+        string storedJson = GameData.Instance.GetString("localRankData", string.Empty);
         rankData dataRank = new rankData();
         dataRank.score = GameData.Instance.GetInt("maxScore", 0);
         dataRank.nickName = GameData.Instance.GetString("nickName", string.Empty);
         dataRank.avatarID = GameData.Instance.GetString("avatarID", string.Empty);
-        if (str1 == string.Empty)
+        if (storedJson == string.Empty)
         {
             RankingNameConfig mRankingNameConfig = ConfigList.Instance.RankingNameConfig;
             rankingNameID = new List<int>();
@@ -416,15 +416,15 @@ public class UserData : MonoBehaviour
             // this never ends.
             while (_mScoreList.Count < randomNum)
             {
-                int a1;
-                float a2 = Random.Range((float)startLv, (float)EndLv);
-                a1 = (int)a2;
+                int wholeScore;
+                float drawnScore = Random.Range((float)startLv, (float)EndLv);
+                wholeScore = (int)drawnScore;
                 // The check looks for the whole number among the stored floats, so it only matches
                 // draws that happen to be whole.
-                if (!_mScoreList.Contains(a1))
+                if (!_mScoreList.Contains(wholeScore))
                 {
-                    _mScoreList.Add(a2);
-                    mScoreList.Add(a1);
+                    _mScoreList.Add(drawnScore);
+                    mScoreList.Add(wholeScore);
                 }
             }
             for (int i = 0; i < randomNum; i++)
@@ -465,7 +465,7 @@ public class UserData : MonoBehaviour
         else
         {
             localRankData = new List<rankData>();
-            JsonData mJsonData = JsonMapper.ToObject(str1);
+            JsonData mJsonData = JsonMapper.ToObject(storedJson);
             foreach (JsonData json in mJsonData)
             {
                 rankData dataRank2 = new rankData();
@@ -523,8 +523,8 @@ public class UserData : MonoBehaviour
                 GameData.Instance.SetString("myrankIndex", (i + 1).ToString());
             }
         }
-        string ss = JsonMapper.ToJson(localRankData);
-        GameData.Instance.SetString("localRankData", ss);
+        string json = JsonMapper.ToJson(localRankData);
+        GameData.Instance.SetString("localRankData", json);
     }
     /// <summary>
     /// Adds to the diamonds shown and stores the total.
