@@ -285,8 +285,8 @@ public class Road : BaseBehavior
             int num = Random.Range(0, StartroadPrefabList.Count);
             GameObject go = StartroadPrefabList[num];
 
-            string pollname = "StartPool_"+go.name;
-            m_compPool = Singletons.Get<Pool_Comp>(pollname);
+            string poolName = "StartPool_"+go.name;
+            m_compPool = Singletons.Get<Pool_Comp>(poolName);
             m_compPool.getList<RoadPerfad>().setTemplate(go);
 
             m_compPool.transform.parent = this.transform;
@@ -327,8 +327,8 @@ public class Road : BaseBehavior
             int num = Random.Range(0, randomList.Count);
             GameObject go = randomList[num];
 
-            string pollname = "StartPool_" + go.name;
-            m_compPool = Singletons.Get<Pool_Comp>(pollname);
+            string poolName = "StartPool_" + go.name;
+            m_compPool = Singletons.Get<Pool_Comp>(poolName);
             m_compPool.getList<RoadPerfad>().setTemplate(go);
 
             m_compPool.transform.parent = this.transform;
@@ -354,8 +354,8 @@ public class Road : BaseBehavior
 
                 // Each template has its own pool named after it, so setTemplate never swaps the
                 // template of a pool that already holds units.
-                string pollname = "Pool_" + go.name;
-                m_compPool = Singletons.Get<Pool_Comp>(pollname);
+                string poolName = "Pool_" + go.name;
+                m_compPool = Singletons.Get<Pool_Comp>(poolName);
                 m_compPool.getList<RoadPerfad>().setTemplate(go);
 
                 m_compPool.transform.parent = this.transform;
@@ -397,8 +397,8 @@ public class Road : BaseBehavior
                     int num = Random.Range(0, randomList.Count);
                     GameObject go = randomList[num];
 
-                    string pollname = "Pool_" + go.name;
-                    m_compPool = Singletons.Get<Pool_Comp>(pollname);
+                    string poolName = "Pool_" + go.name;
+                    m_compPool = Singletons.Get<Pool_Comp>(poolName);
                     m_compPool.getList<RoadPerfad>().setTemplate(go);
 
                     m_compPool.transform.parent = this.transform;
@@ -410,8 +410,8 @@ public class Road : BaseBehavior
                 {
                     GameObject go = endRoad;
 
-                    string pollname = "Pool_endRoad";
-                    m_compPool = Singletons.Get<Pool_Comp>(pollname);
+                    string poolName = "Pool_endRoad";
+                    m_compPool = Singletons.Get<Pool_Comp>(poolName);
                     m_compPool.getList<RoadPerfad>().setTemplate(go);
 
                     m_compPool.transform.parent = this.transform;

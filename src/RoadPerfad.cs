@@ -17,11 +17,11 @@ public class RoadPerfad : Pooled_BehaviorUnit
     float speed = 26;
 
     /// <summary>
-    /// starSpeed and speed3 are reset from speed on every enable. speed3 holds the last value
+    /// starSpeed and aiSpeed are reset from speed on every enable. aiSpeed holds the last value
     /// LoadAI used.
     /// </summary>
     float starSpeed;//正常状态下的速度
-    float speed3;
+    float aiSpeed;
 
     [Header("该道路上ai的随机偏移值(min)")]
     [SerializeField]
@@ -59,7 +59,7 @@ public class RoadPerfad : Pooled_BehaviorUnit
     /// </summary>
     private void OnEnable()
     {
-        speed3 = speed;
+        aiSpeed = speed;
         starSpeed = speed;
         if (Obstacles != null)
         {
@@ -83,9 +83,9 @@ public class RoadPerfad : Pooled_BehaviorUnit
     /// </summary>
     public void CreateAis()
     {
-        AIPos[] simpAIPoses = GetComponentsInChildren<AIPos>();
+        AIPos[] aiPoses = GetComponentsInChildren<AIPos>();
 
-        foreach (var aiPos in simpAIPoses)
+        foreach (var aiPos in aiPoses)
             StartCoroutine(LoadAI(aiPos));
     }
 
@@ -124,14 +124,14 @@ public class RoadPerfad : Pooled_BehaviorUnit
         ai.SetStatus(true);
         if (UserData.Instance.gameType == "Endless")
         {
-            speed3 = AiSpeed();
+            aiSpeed = AiSpeed();
         }
         else
         {
-            speed3 = speed;
+            aiSpeed = speed;
         }
         // The random offset is drawn for each AI, so AIs on the same segment differ in speed.
-        ai.SetSpeed(speed3 + Random.Range(minOffset, maxOffset));
+        ai.SetSpeed(aiSpeed + Random.Range(minOffset, maxOffset));
         ai.SetCheckDis(checkDis + Random.Range(disMinOffset, disMaxOffset));
 
         _ais.Add(ai);
@@ -144,32 +144,32 @@ public class RoadPerfad : Pooled_BehaviorUnit
     public float AiSpeed()
     {
         int _speed = (int)speed;
-        int nun = UserData.Instance.transcendNun;
+        int transcendNum = UserData.Instance.transcendNun;
         List<int> speedLoad = UserData.Instance.AISpeedLoad;
-        List<int> Trannun = UserData.Instance.mTranscendNun;
+        List<int> transcendSteps = UserData.Instance.mTranscendNun;
 
-        if (nun >= 0 && nun < Trannun[0])
+        if (transcendNum >= 0 && transcendNum < transcendSteps[0])
         {
             _speed = Random.Range(speedLoad[0], speedLoad[0] + 5);
-        }else if (nun >= Trannun[0] && nun < Trannun[1])
+        }else if (transcendNum >= transcendSteps[0] && transcendNum < transcendSteps[1])
         {
             _speed = Random.Range(speedLoad[1], speedLoad[1] + 5);
-        }else if (nun >= Trannun[1] && nun < Trannun[2])
+        }else if (transcendNum >= transcendSteps[1] && transcendNum < transcendSteps[2])
         {
             _speed = Random.Range(speedLoad[2], speedLoad[2] + 5);
-        }else if(nun >= Trannun[2] && nun < Trannun[3])
+        }else if(transcendNum >= transcendSteps[2] && transcendNum < transcendSteps[3])
         {
             _speed = Random.Range(speedLoad[3], speedLoad[3] + 5);
-        }else if(nun >= Trannun[3] && nun < Trannun[4])
+        }else if(transcendNum >= transcendSteps[3] && transcendNum < transcendSteps[4])
         {
             _speed = Random.Range(speedLoad[4], speedLoad[4] + 5);
-        }else if(nun >= Trannun[4] && nun < Trannun[5])
+        }else if(transcendNum >= transcendSteps[4] && transcendNum < transcendSteps[5])
         {
             _speed = Random.Range(speedLoad[5], speedLoad[5] + 5);
-        }else if(nun >= Trannun[5] && nun < Trannun[6])
+        }else if(transcendNum >= transcendSteps[5] && transcendNum < transcendSteps[6])
         {
             _speed = Random.Range(speedLoad[6], speedLoad[6] + 5);
-        }else if(nun >= Trannun[6])
+        }else if(transcendNum >= transcendSteps[6])
         {
             _speed = Random.Range(speedLoad[6], speedLoad[6] + 5);
         }

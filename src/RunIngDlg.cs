@@ -93,9 +93,9 @@ public class RunIngDlg : UIDlg {
     [Header("暂停按钮")]
     public GameObject stopBtn;
 
-    private float _value;
-    private int _index;
-    private int _index2;
+    private float _bandScore;
+    private int _nowLvIndex;
+    private int _nextLvIndex;
 
     private Vector3 move_Top = new Vector3(-11, 560, 0);//在屏幕最上方
     private Vector3 move_Botton = new Vector3(-11, 300, 0);//在屏幕最下方
@@ -397,73 +397,73 @@ public class RunIngDlg : UIDlg {
         // Each band maps score into the span between two consecutive LevelConfig thresholds; e.g.
         // thresholds 100 and 250 with score 160 give 60/150 = 0.4 on the slider.
         if (_score >= 0 && _score < LevelConfig.GetInfo(0).Score) {
-            _value = LevelConfig.GetInfo(0).Score;
+            _bandScore = LevelConfig.GetInfo(0).Score;
 
-            _index = 0;
-            _index2 = 1;
+            _nowLvIndex = 0;
+            _nextLvIndex = 1;
         } else if (_score >= LevelConfig.GetInfo(0).Score && _score < LevelConfig.GetInfo(1).Score) {
-            _value = LevelConfig.GetInfo(1).Score - LevelConfig.GetInfo(0).Score;
+            _bandScore = LevelConfig.GetInfo(1).Score - LevelConfig.GetInfo(0).Score;
             _score = _score - LevelConfig.GetInfo(0).Score;
 
-            _index = 1;
-            _index2 = 2;
+            _nowLvIndex = 1;
+            _nextLvIndex = 2;
         } else if (_score >= LevelConfig.GetInfo(1).Score && _score < LevelConfig.GetInfo(2).Score) {
-            _value = LevelConfig.GetInfo(2).Score - LevelConfig.GetInfo(1).Score;
+            _bandScore = LevelConfig.GetInfo(2).Score - LevelConfig.GetInfo(1).Score;
             _score = _score - LevelConfig.GetInfo(1).Score;
 
-            _index = 2;
-            _index2 = 3;
+            _nowLvIndex = 2;
+            _nextLvIndex = 3;
         } else if (_score >= LevelConfig.GetInfo(2).Score && _score < LevelConfig.GetInfo(3).Score) {
-            _value = LevelConfig.GetInfo(3).Score - LevelConfig.GetInfo(2).Score;
+            _bandScore = LevelConfig.GetInfo(3).Score - LevelConfig.GetInfo(2).Score;
             _score = _score - LevelConfig.GetInfo(2).Score;
 
-            _index = 3;
-            _index2 = 4;
+            _nowLvIndex = 3;
+            _nextLvIndex = 4;
         } else if (_score >= LevelConfig.GetInfo(3).Score && _score < LevelConfig.GetInfo(4).Score) {
-            _value = LevelConfig.GetInfo(4).Score - LevelConfig.GetInfo(3).Score;
+            _bandScore = LevelConfig.GetInfo(4).Score - LevelConfig.GetInfo(3).Score;
             _score = _score - LevelConfig.GetInfo(3).Score;
 
-            _index = 4;
-            _index2 = 5;
+            _nowLvIndex = 4;
+            _nextLvIndex = 5;
         } else if (_score >= LevelConfig.GetInfo(4).Score && _score < LevelConfig.GetInfo(5).Score) {
-            _value = LevelConfig.GetInfo(5).Score - LevelConfig.GetInfo(4).Score;
+            _bandScore = LevelConfig.GetInfo(5).Score - LevelConfig.GetInfo(4).Score;
             _score = _score - LevelConfig.GetInfo(4).Score;
 
-            _index = 5;
-            _index2 = 6;
+            _nowLvIndex = 5;
+            _nextLvIndex = 6;
         } else if (_score >= LevelConfig.GetInfo(5).Score && _score < LevelConfig.GetInfo(6).Score) {
-            _value = LevelConfig.GetInfo(6).Score - LevelConfig.GetInfo(5).Score;
+            _bandScore = LevelConfig.GetInfo(6).Score - LevelConfig.GetInfo(5).Score;
             _score = _score - LevelConfig.GetInfo(5).Score;
 
             // The last band repeats index 6 for both icons because there is no tier after 6.
-            _index = 6;
-            _index2 = 6;
+            _nowLvIndex = 6;
+            _nextLvIndex = 6;
         } else if (_score >= LevelConfig.GetInfo(6).Score) {
             // Past the top threshold _score is not rebased, but the slider is forced to 1 below so
-            // _value is not used for the ratio.
-            _value = LevelConfig.GetInfo(6).Score;
+            // _bandScore is not used for the ratio.
+            _bandScore = LevelConfig.GetInfo(6).Score;
 
-            _index = 6;
-            _index2 = 6;
+            _nowLvIndex = 6;
+            _nextLvIndex = 6;
         }
 
-        // _index2 is read from LvSpriteList only up to 6 here, so LvSpriteList needs at least 7
-        // sprites. Only past the top threshold is the slider full; the last band shows its ratio.
+        // _nextLvIndex is read from LvSpriteList only up to 6 here, so LvSpriteList needs at least
+        // 7 sprites. Only past the top threshold is the slider full; the last band shows its ratio.
         if (_score >= LevelConfig.GetInfo(6).Score) {
             endlessSliderObj.NextLvImg.gameObject.SetActive(false);
             endlessSliderObj.endlessSlider.value = 1;
         } else {
-            endlessSliderObj.NextLvImg.sprite = endlessSliderObj.LvSpriteList[_index2];
+            endlessSliderObj.NextLvImg.sprite = endlessSliderObj.LvSpriteList[_nextLvIndex];
             endlessSliderObj.NextLvImg.gameObject.SetActive(true);
 
             // The ratio is only applied when it is at most 1, so a value above the band never
             // overshoots the slider.
-            if ((_score/_value)<=1) {
-                endlessSliderObj.endlessSlider.value = _score / _value;
+            if ((_score/_bandScore)<=1) {
+                endlessSliderObj.endlessSlider.value = _score / _bandScore;
             }
         }
 
-        endlessSliderObj.NowLvImg.sprite = endlessSliderObj.LvSpriteList[_index];
+        endlessSliderObj.NowLvImg.sprite = endlessSliderObj.LvSpriteList[_nowLvIndex];
     }
 
     void OnApplicationPause() {

@@ -18,15 +18,15 @@ public class Transcend : MonoBehaviour
     }
     void Update()
     {
-        float v = transform.position.z;
+        float markerZ = transform.position.z;
         // Before user data and the player exist, or after the player dies, nothing is counted and
         // the flag keeps its state.
         if (UserData.Instance != null && PlayerControl.Instance != null && PlayerControl.Instance.death == false)
         {
-            float p = PlayerControl.Instance.Ball.transform.position.z;
+            float ballZ = PlayerControl.Instance.Ball.transform.position.z;
             if (changeAdd)
             {
-                if (changeAdd && p > v)
+                if (changeAdd && ballZ > markerZ)
                 {
                     // Flipped before counting, so one crossing adds at most once. The flip happens
                     // even without RunIngDlg, and that pass is then never counted.
@@ -52,7 +52,7 @@ public class Transcend : MonoBehaviour
             }
             // Dropping back behind the marker re-arms it and takes the pass back. The > 0 check
             // keeps the count from going negative.
-            if (!changeAdd && p < v)
+            if (!changeAdd && ballZ < markerZ)
             {
                 changeAdd = true;
                 if (RunIngDlg.Instance != null && UserData.Instance.transcendNun > 0)

@@ -96,8 +96,8 @@ public class TranscendItem : Pooled_BehaviorUnit
 		des = 100; 
 		num = _num;
 		restoreTime = _restoreTime;
-		int _int = Random.Range(0,TranscendPool._instance.str.Count);
-		text.text = TranscendPool._instance.str[_int];
+		int textIndex = Random.Range(0,TranscendPool._instance.str.Count);
+		text.text = TranscendPool._instance.str[textIndex];
 		time = 0;
 		countDown = true;
 		headImg.sprite = headImgList[Random.Range(0,headImgList.Count)];
@@ -118,14 +118,14 @@ public class TranscendItem : Pooled_BehaviorUnit
 
 	//等待动画播放完，执行回调
 
-	private IEnumerator AnimListener(Animation anin, string animName, System.Action act = null)
+	private IEnumerator AnimListener(Animation anim, string animName, System.Action act = null)
     {
 
         // Polls once per frame. If the clip is not playing when this starts, the callback runs at
         // once.
         while (true)
         {
-            if (anin.IsPlaying(animName))
+            if (anim.IsPlaying(animName))
             {
                 yield return null;
                 continue;
