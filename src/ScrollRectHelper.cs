@@ -11,7 +11,7 @@ using UnityEngine.EventSystems;
 public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandler {
     public ShopDlg ShopDlg;
 
-    private float smooting;
+    private float smoothing;
 
     private float normalSpeed = 5f;
 
@@ -45,7 +45,7 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
     void Awake () {
         sRect = GetComponent<ScrollRect>();     
         ListPageValueInit();
-        smooting = normalSpeed;
+        smoothing = normalSpeed;
     }
     private void OnEnable() {
         ShowNowPlayer();
@@ -77,19 +77,19 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
         nowindex = tarIndex;
         ShopDlg.pageIndex = nowindex;
         RefreshPage();
-        smooting = highSpeed;                
+        smoothing = highSpeed;                
         // One frame at high speed, then back to normal easing.
         yield return null;
-        smooting = normalSpeed;
+        smoothing = normalSpeed;
     }
 
 	// Update is called once per frame
 	void Update () {
         //拖动滑块的时候 如何吸附
         if (!isDrag) {
-            // Eases toward the target each frame while not dragging; with smooting 5 at 60 fps it
+            // Eases toward the target each frame while not dragging; with smoothing 5 at 60 fps it
             // moves about 8% of the gap per frame.
-            sRect.horizontalNormalizedPosition = Mathf.Lerp(sRect.horizontalNormalizedPosition, m_targetPos, Time.deltaTime * smooting);
+            sRect.horizontalNormalizedPosition = Mathf.Lerp(sRect.horizontalNormalizedPosition, m_targetPos, Time.deltaTime * smoothing);
         }
     }
 
@@ -178,24 +178,24 @@ public class ScrollRectHelper : MonoBehaviour, IBeginDragHandler, IEndDragHandle
             m_targetPos = 0;
             ShopDlg.pageIndex = 0;
         }else {
-            int one = UserData.Instance.NowMaterialID;
+            int materialId = UserData.Instance.NowMaterialID;
             // Twelve balls per page: ID 13 lands on page 2, position 2/6.
-            if (one < 12) {
+            if (materialId < 12) {
                 m_targetPos = (float)(1 * 1.0 / 6);
                 ShopDlg.pageIndex = 1;
-            }else if (one >= 12 && one < 24) {
+            }else if (materialId >= 12 && materialId < 24) {
                 m_targetPos = (float)(2 * 1.0 / 6);
                 ShopDlg.pageIndex = 2;
-            }else if (one >= 24 && one < 36) {
+            }else if (materialId >= 24 && materialId < 36) {
                 m_targetPos = (float)(3 * 0.5 / 3);
                 ShopDlg.pageIndex = 3;
-            }else if (one >=  36 && one < 48) {
+            }else if (materialId >=  36 && materialId < 48) {
                 m_targetPos = (float)(4 * 1.0 / 6);
                 ShopDlg.pageIndex = 4;
-            }else if (one >=  48 && one < 60) {
+            }else if (materialId >=  48 && materialId < 60) {
                 m_targetPos = 0;
                 ShopDlg.pageIndex = 0;
-            }else if(one >= 64 && one < 76) {
+            }else if(materialId >= 64 && materialId < 76) {
                 m_targetPos = (float)(5 * 1.0 / 6);
                 ShopDlg.pageIndex = 5;
             }else

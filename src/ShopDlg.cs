@@ -422,38 +422,38 @@ public class ShopDlg : UIDlg
         RotaryTable.GoodsTransform.Clear();
         List<int> list = new List<int>();
 
-        int B = 0;
+        int begin = 0;
 
-        int E = 0;
+        int end = 0;
 
         RotaryTable.GoodsTransform = new List<Transform>();
         // Ranges are inclusive and must match how CreateItem assigns indices to pages. Page 6 has
-        // no case, so it falls back to B = E = 0.
+        // no case, so it falls back to begin = end = 0.
         switch (pageIndex)
         {
             case 0:
-                B = 48;
-                E = 59;
+                begin = 48;
+                end = 59;
                 break;
             case 1:
-                B = 0;
-                E = 11;
+                begin = 0;
+                end = 11;
                 break;
             case 2:
-                B = 12;
-                E = 23;
+                begin = 12;
+                end = 23;
                 break;
             case 3:
-                B = 24;
-                E = 35;
+                begin = 24;
+                end = 35;
                 break;
             case 4:
-                B = 36;
-                E = 47;
+                begin = 36;
+                end = 47;
                 break;
             case 5:
-                B = 64;
-                E = 75;
+                begin = 64;
+                end = 75;
                 break;
         }
 
@@ -466,7 +466,7 @@ public class ShopDlg : UIDlg
 
         }
 
-        for (int i = B; i <= E; i++)
+        for (int i = begin; i <= end; i++)
         {
             string Name = "Player" + i;
             if (GameData.Instance.GetInt(Name, 0) == 0)
@@ -485,11 +485,11 @@ public class ShopDlg : UIDlg
 
             mRandom = list[mRandom];
 
-            int mnum = GameData.Instance.GetInt("DiamondsNum", 0);
+            int diamondsNum = GameData.Instance.GetInt("DiamondsNum", 0);
 
             // Diamonds are only deducted once a locked skin is actually found.
-            mnum -= numDia;
-            GameData.Instance.SetInt("DiamondsNum", mnum);
+            diamondsNum -= numDia;
+            GameData.Instance.SetInt("DiamondsNum", diamondsNum);
 
             RotaryTable.Move_Marquee(mRandom);
         }

@@ -23,7 +23,7 @@ public class ShopPlayerBtn : MonoBehaviour
     [Header("没解锁的图片")]
     public GameObject locked;
     [Header("方块是否转")]
-    private bool RotateCode = false;
+    private bool RotateCube = false;
     [Header("球是否转")]
     private bool RotatePlayer = false;
     [Header("选中勾选框")]
@@ -58,7 +58,7 @@ public class ShopPlayerBtn : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (RotateCode)
+        if (RotateCube)
         {
             Cude.transform.Rotate(Vector3.up * 1);
         }
@@ -178,7 +178,7 @@ public class ShopPlayerBtn : MonoBehaviour
         if (_roleConfig.GetInfo(i).Have == "1")
         {
             RotatePlayer = false;
-            RotateCode = false;
+            RotateCube = false;
             Player.SetActive(true);
             Cude.SetActive(false);
             locked.SetActive(false);
@@ -195,7 +195,7 @@ public class ShopPlayerBtn : MonoBehaviour
             if (GameData.Instance.GetInt(PlayerName, 0) == 1)
             {
                 RotatePlayer = false;
-                RotateCode = false;
+                RotateCube = false;
                 Player.SetActive(true);
                 Cude.SetActive(false);
                 locked.SetActive(false);
@@ -218,7 +218,7 @@ public class ShopPlayerBtn : MonoBehaviour
             else
             {
                 RotatePlayer = false;
-                RotateCode = false;
+                RotateCube = false;
                 Cude.SetActive(false);
                 locked.SetActive(true);
                 Diamond.SetActive(true);
@@ -250,7 +250,7 @@ public class ShopPlayerBtn : MonoBehaviour
         if (GameData.Instance.GetInt(PlayerName, 0) == 1)
         {
             RotatePlayer = false;
-            RotateCode = false;
+            RotateCube = false;
             Player.SetActive(true);
             Cude.SetActive(false);
             locked.SetActive(false);
@@ -272,7 +272,7 @@ public class ShopPlayerBtn : MonoBehaviour
         // Called both for owned skins and after an ad unlock. It persists the choice and the
         // ownership flag, then refreshes the shop preview.
         RotatePlayer = true;
-        RotateCode = false;
+        RotateCube = false;
         Player.SetActive(true);
         Cude.SetActive(false);
         locked.SetActive(false);
@@ -320,8 +320,8 @@ public class ShopPlayerBtn : MonoBehaviour
         int num = UserData.Instance.PlayerMaterial.Count;
         for (int i = 0; i < num; i++)
         {
-            string key1 = "Player" + i;
-            if (GameData.Instance.GetInt(key1, 0) == 1)
+            string key = "Player" + i;
+            if (GameData.Instance.GetInt(key, 0) == 1)
             {
                 list1.Add(i);
             }
@@ -329,9 +329,9 @@ public class ShopPlayerBtn : MonoBehaviour
 
         if (list1.Count != 0)
         {
-            int s1 = UnityEngine.Random.Range(0, list1.Count);
-            GameData.Instance.SetInt("NowMaterialID", list1[s1]);
-            GameData.Instance.SetString("NowPlayer", "Player" + list1[s1]);
+            int index = UnityEngine.Random.Range(0, list1.Count);
+            GameData.Instance.SetInt("NowMaterialID", list1[index]);
+            GameData.Instance.SetString("NowPlayer", "Player" + list1[index]);
 
             UserData.Instance.Refresh();
             GameData.Instance.Save();
@@ -356,8 +356,8 @@ public class ShopPlayerBtn : MonoBehaviour
                 adHavePlayer.AdPlayer.SetActive(false);
             }
 
-            var str1 = "HaveAdNum" + id.ToString();
-            int haveNum = GameData.Instance.GetInt(str1, 0);
+            var key = "HaveAdNum" + id.ToString();
+            int haveNum = GameData.Instance.GetInt(key, 0);
             int thisNum = 1;
 
             // Ads needed to unlock: ids 48..51 need 1, 52..55 need 2, and 56..59 need 3. For
@@ -394,9 +394,9 @@ public class ShopPlayerBtn : MonoBehaviour
     {
         // The counter lives in GameData under "HaveAdNum"+id. For example, id 57 uses
         // "HaveAdNum57", and it persists across sessions.
-        var str1 = "HaveAdNum" + id.ToString();
+        var key = "HaveAdNum" + id.ToString();
 
-        int haveNum = GameData.Instance.GetInt(str1, 0);
+        int haveNum = GameData.Instance.GetInt(key, 0);
         if (id >= 48 && id <= 51)
         {
             // A one-ad skin unlocks without touching the counter.
@@ -405,7 +405,7 @@ public class ShopPlayerBtn : MonoBehaviour
         else if (id >= 52 && id <= 55)
         {
             haveNum += 1;
-            GameData.Instance.SetInt(str1, haveNum);
+            GameData.Instance.SetInt(key, haveNum);
             // The check is >= rather than ==, so a counter that is already past the target still
             // unlocks.
             if (haveNum >= 2)
@@ -420,7 +420,7 @@ public class ShopPlayerBtn : MonoBehaviour
         else
         {
             haveNum += 1;
-            GameData.Instance.SetInt(str1, haveNum);
+            GameData.Instance.SetInt(key, haveNum);
             if (haveNum >= 3)
             {
                 UnlockPlayer();
