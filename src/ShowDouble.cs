@@ -123,11 +123,11 @@ public class ShowDouble : MonoBehaviour
     /// Polls every frame until the clip stops, then runs act once. A clip that never starts fires
     /// on the first frame.
     /// </summary>
-    IEnumerator AnimListener(Animation anin, string animName, Action act = null)
+    IEnumerator AnimListener(Animation anim, string animName, Action act = null)
     {
         while (true)
         {
-            if (anin.IsPlaying(animName))
+            if (anim.IsPlaying(animName))
             {
                 yield return null;
             }

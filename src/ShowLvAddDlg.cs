@@ -24,7 +24,7 @@ public class ShowLvAddDlg :UIDlg
 
     private void OnEnable()
     {
-        Initi();
+        Init();
     }
 
     private void Start()
@@ -37,9 +37,9 @@ public class ShowLvAddDlg :UIDlg
         BG.Rotate(new Vector3(0, 0, -1) * 2);
     }
 
-    private void Initi()
+    private void Init()
     {
-        int mmaxScore = GameData.Instance.GetInt("maxScore", 0);
+        int maxScore = GameData.Instance.GetInt("maxScore", 0);
 
 
 
@@ -49,7 +49,7 @@ public class ShowLvAddDlg :UIDlg
         // every tier. For example, with scores 100, 300, ... and a best of 150, index is 1.
         for (int i = 0; i < 7; i++)
         {
-            if (mmaxScore < mConfig.GetInfo(i).Score)
+            if (maxScore < mConfig.GetInfo(i).Score)
             {
                 index = i;
                 break;

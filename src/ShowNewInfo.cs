@@ -359,11 +359,11 @@ public class ShowNewInfo : MonoBehaviour
 
 
 
-    IEnumerator AnimListener(Animation anin, string animName, Action act = null)
+    IEnumerator AnimListener(Animation anim, string animName, Action act = null)
     {
         while (true)
         {
-            if (anin.IsPlaying(animName))
+            if (anim.IsPlaying(animName))
             {
                 yield return null;
             }

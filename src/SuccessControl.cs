@@ -112,20 +112,20 @@ public class SuccessControl : MonoBehaviour
             btnRestart.SetActive(false);
             btnNextPass.SetActive(true);
             // Defaults to ball 48; checkpoint result 1, 2 or 3 awards balls 61, 62 or 63.
-            int dd = 48;
+            int ballId = 48;
             switch (UserData.Instance.NowCheckpointOk.num)
             {
                 case 1:
-                    dd = 61;
+                    ballId = 61;
                     break;
                 case 2:
-                    dd = 62;
+                    ballId = 62;
                     break;
                 case 3:
-                    dd = 63;
+                    ballId = 63;
                     break;
             }
-            AddPlayer(dd);
+            AddPlayer(ballId);
         }
     }
 
@@ -138,8 +138,8 @@ public class SuccessControl : MonoBehaviour
         gameObject.SetActive(false);
 
         //第一次玩游戏
-        string ss = GameData.Instance.GetString("firstTime",string.Empty);
-        if(ss == string.Empty)
+        string firstTime = GameData.Instance.GetString("firstTime",string.Empty);
+        if(firstTime == string.Empty)
         {
             UI.Instance.Bottom.SetActive(false);
             UI.Instance.FirstHelp.SetActive(true);

@@ -733,16 +733,16 @@ public class UI : MonoBehaviour
     /// <summary>
     /// 监听动画播放结束
     /// </summary>
-    /// <param name="anin">实例化动画</param>
+    /// <param name="anim">实例化动画</param>
     /// <param name="animName">动画名</param>
     /// <param name="act">回调函数</param>
-    public IEnumerator AnimListener(Animation anin, string animName, Action act = null)
+    public IEnumerator AnimListener(Animation anim, string animName, Action act = null)
     {
         // Checks once per frame and must be run through StartCoroutine. If the clip is not playing
         // on the first check, act runs right away. act runs at most once.
         while (true)
         {
-            if (anin.IsPlaying(animName) == true)
+            if (anim.IsPlaying(animName) == true)
             {
                 //正在播放动画
                 yield return null;

@@ -92,8 +92,8 @@ public class UIMount : MonoBehaviour {
         }
         else//时间刷新
         {
-            string mTm = DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            GameData.Instance.SetString("adShowTime", mTm);
+            string now = DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            GameData.Instance.SetString("adShowTime", now);
             GameData.Instance.SetBool("hideObj2", false);
 
             GameData.Instance.SetInt("adTimeNum", 3);
