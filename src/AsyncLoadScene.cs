@@ -19,11 +19,11 @@ public class AsyncLoadScene : MonoBehaviour
         // Loading starts only when this runs in the "Loading" scene.
         if (SceneManager.GetActiveScene().name == "Loading")
         {
-            StartCoroutine(StartLoading1());
+            StartCoroutine(StartLoading());
         }
     }
 
-    IEnumerator StartLoading1()
+    IEnumerator StartLoading()
     {
         // The short wait lets the loading screen draw before the load begins.
         yield return new WaitForSeconds(0.1f);

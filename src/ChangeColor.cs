@@ -70,30 +70,30 @@ public class ChangeColor : MonoBehaviour
                     changeColour.ChangeTime3 = UnityEngine.Random.Range(6, 7);
                     changeColour.ChangeTime1 = 0;
                     changeColour.ChangeTime2 = 0;
-                    int num2 = UnityEngine.Random.Range(0, 3);
+                    int changeIndexNum = UnityEngine.Random.Range(0, 3);
                     // Picks again until the index differs from the last one. The choices are 0..2,
                     // so each palette list needs at least 3 entries.
                     while (true)
                     {
-                        if (num2 != changeIndex)
+                        if (changeIndexNum != changeIndex)
                         {
                             break;
                         }
-                        num2 = UnityEngine.Random.Range(0, 3);
+                        changeIndexNum = UnityEngine.Random.Range(0, 3);
                     }
 
-                    changeIndex = num2;
+                    changeIndex = changeIndexNum;
                     skyColor1 = UserData.Instance._SkyColor.MainCamera.backgroundColor;
-                    skyColor2 = UserData.Instance._SkyColor.SkyBgColor[num2];
+                    skyColor2 = UserData.Instance._SkyColor.SkyBgColor[changeIndexNum];
                     floorColor1_1 = UserData.Instance._SkyColor.floorMaterial[0].color;
-                    floorColor1_2 = UserData.Instance._SkyColor.floorColor1[num2];
+                    floorColor1_2 = UserData.Instance._SkyColor.floorColor1[changeIndexNum];
 
                     floorColor2_1 = UserData.Instance._SkyColor.floorMaterial[1].color;
-                    floorColor2_2 = UserData.Instance._SkyColor.floorColor2[num2];
+                    floorColor2_2 = UserData.Instance._SkyColor.floorColor2[changeIndexNum];
 
                     highWallColor1_1 = UserData.Instance._SkyColor.highWallMaterial.color;
                     // The wall's target is taken from the floorColor2 list.
-                    highWallColor1_2 = UserData.Instance._SkyColor.floorColor2[num2];
+                    highWallColor1_2 = UserData.Instance._SkyColor.floorColor2[changeIndexNum];
 
                     ChangeSkyBool = true;
                     floorColorBool = true;

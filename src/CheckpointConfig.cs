@@ -32,8 +32,8 @@ public class CheckpointConfig : AbstractConfig
 
     public override void OnEnable()
     {
-        bool ff = GameData.Instance.GetInt("first", 1) == 1;
-        if (ff == false)
+        bool isFirst = GameData.Instance.GetInt("first", 1) == 1;
+        if (isFirst == false)
         {
 
             if (_CheckpointInfo != null)
@@ -41,9 +41,9 @@ public class CheckpointConfig : AbstractConfig
                 _CheckpointInfo.Clear();
             }
 
-            string j = GameData.Instance.GetString(key, string.Empty);
+            string json = GameData.Instance.GetString(key, string.Empty);
 
-            _CheckpointInfo = JsonUtility.FromJson<CheckpointConfig>(j)._CheckpointInfo;
+            _CheckpointInfo = JsonUtility.FromJson<CheckpointConfig>(json)._CheckpointInfo;
             initDict();
         }
         else

@@ -32,8 +32,8 @@ public class IncreaseSpeedConfig : AbstractConfig
 
     public override void OnEnable()
     {
-        bool ff = GameData.Instance.GetInt("first", 1) == 1;
-        if (ff == false)
+        bool isFirst = GameData.Instance.GetInt("first", 1) == 1;
+        if (isFirst == false)
         {
 
             if (_IncreaseSpeedInfo != null)
@@ -41,9 +41,9 @@ public class IncreaseSpeedConfig : AbstractConfig
                 _IncreaseSpeedInfo.Clear();
             }
 
-            string j = GameData.Instance.GetString(key, string.Empty);
+            string json = GameData.Instance.GetString(key, string.Empty);
 
-            _IncreaseSpeedInfo = JsonUtility.FromJson<IncreaseSpeedConfig>(j)._IncreaseSpeedInfo;
+            _IncreaseSpeedInfo = JsonUtility.FromJson<IncreaseSpeedConfig>(json)._IncreaseSpeedInfo;
             initDict();
         }
         else

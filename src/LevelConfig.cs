@@ -39,8 +39,8 @@ public class LevelConfig : AbstractConfig
     {
         // "first" defaults to 1, so an install that never cleared it always writes the asset's
         // list over the stored copy.
-        bool ff = GameData.Instance.GetInt("first", 1) == 1;
-        if (ff == false)
+        bool isFirst = GameData.Instance.GetInt("first", 1) == 1;
+        if (isFirst == false)
         {
 
             if (_LevelInfo != null)
@@ -48,11 +48,11 @@ public class LevelConfig : AbstractConfig
                 _LevelInfo.Clear();
             }
 
-            string j = GameData.Instance.GetString(key, string.Empty);
+            string json = GameData.Instance.GetString(key, string.Empty);
 
             // An empty or missing stored string makes FromJson return null, so this line throws if
             // "first" was cleared before any save.
-            _LevelInfo = JsonUtility.FromJson<LevelConfig>(j)._LevelInfo;
+            _LevelInfo = JsonUtility.FromJson<LevelConfig>(json)._LevelInfo;
             initDict();
         }
         else

@@ -35,8 +35,8 @@ public class LoginEveryDayConfig : AbstractConfig
     {
         // Same first-launch rule as the other tables: stored JSON is only read once "first" is no
         // longer 1.
-        bool ff = GameData.Instance.GetInt("first", 1) == 1;
-        if (ff == false)
+        bool isFirst = GameData.Instance.GetInt("first", 1) == 1;
+        if (isFirst == false)
         {
 
             if (_LoginEveryDayInfo != null)
@@ -44,11 +44,11 @@ public class LoginEveryDayConfig : AbstractConfig
                 _LoginEveryDayInfo.Clear();
             }
 
-            string j = GameData.Instance.GetString(key, string.Empty);
+            string json = GameData.Instance.GetString(key, string.Empty);
 
             // Replacing the list drops any Have flags held in the asset, so the saved JSON is the
             // only source of claimed days.
-            _LoginEveryDayInfo = JsonUtility.FromJson<LoginEveryDayConfig>(j)._LoginEveryDayInfo;
+            _LoginEveryDayInfo = JsonUtility.FromJson<LoginEveryDayConfig>(json)._LoginEveryDayInfo;
             initDict();
         }
         else

@@ -32,8 +32,8 @@ public class RankingNameConfig : AbstractConfig
 
     public override void OnEnable()
     {
-        bool ff = GameData.Instance.GetInt("first", 1) == 1;
-        if (ff == false)
+        bool isFirst = GameData.Instance.GetInt("first", 1) == 1;
+        if (isFirst == false)
         {
 
             if (_RankingNameInfo != null)
@@ -41,9 +41,9 @@ public class RankingNameConfig : AbstractConfig
                 _RankingNameInfo.Clear();
             }
 
-            string j = GameData.Instance.GetString(key, string.Empty);
+            string json = GameData.Instance.GetString(key, string.Empty);
 
-            _RankingNameInfo = JsonUtility.FromJson<RankingNameConfig>(j)._RankingNameInfo;
+            _RankingNameInfo = JsonUtility.FromJson<RankingNameConfig>(json)._RankingNameInfo;
             initDict();
         }
         else

@@ -34,8 +34,8 @@ public class RoleConfig : AbstractConfig
     {
         // Stored JSON replaces the asset list only after "first" has been set to something other
         // than 1.
-        bool ff = GameData.Instance.GetInt("first", 1) == 1;
-        if (ff == false)
+        bool isFirst = GameData.Instance.GetInt("first", 1) == 1;
+        if (isFirst == false)
         {
 
             if (_RoleConfigInfo != null)
@@ -43,11 +43,11 @@ public class RoleConfig : AbstractConfig
                 _RoleConfigInfo.Clear();
             }
 
-            string j = GameData.Instance.GetString(key, string.Empty);
+            string json = GameData.Instance.GetString(key, string.Empty);
 
             // FromJson on an empty stored string yields null, so this throws when no save exists
             // yet.
-            _RoleConfigInfo = JsonUtility.FromJson<RoleConfig>(j)._RoleConfigInfo;
+            _RoleConfigInfo = JsonUtility.FromJson<RoleConfig>(json)._RoleConfigInfo;
             initDict();
         }
         else

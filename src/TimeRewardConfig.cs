@@ -32,10 +32,10 @@ public class TimeRewardConfig : AbstractConfig
 
     public override void OnEnable()
     {
-        bool ff = GameData.Instance.GetInt("first", 1) == 1;
+        bool isFirst = GameData.Instance.GetInt("first", 1) == 1;
         // On first launch the asset list is saved; afterwards the saved copy is loaded, so asset
         // edits do not reach existing installs.
-        if (ff == false)
+        if (isFirst == false)
         {
 
             if (_TimeRewardInfo != null)
@@ -43,11 +43,11 @@ public class TimeRewardConfig : AbstractConfig
                 _TimeRewardInfo.Clear();
             }
 
-            string j = GameData.Instance.GetString(key, string.Empty);
+            string json = GameData.Instance.GetString(key, string.Empty);
 
             // Throws if nothing was saved under the key, since FromJson returns null for empty
             // text.
-            _TimeRewardInfo = JsonUtility.FromJson<TimeRewardConfig>(j)._TimeRewardInfo;
+            _TimeRewardInfo = JsonUtility.FromJson<TimeRewardConfig>(json)._TimeRewardInfo;
             initDict();
         }
         else
