@@ -64,7 +64,6 @@ namespace UnityEngine
             clips.Add(clip);
         }
 
-        public bool isPlaying => cur != null;
         public bool IsPlaying(string name) => cur != null && curName == name;
 
         public bool Play() => clip != null && Begin(clip, clip.name);

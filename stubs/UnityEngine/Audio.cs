@@ -4,27 +4,17 @@ namespace UnityEngine
     // Blank sound: a clip is a name.
     public class AudioClip : Object { }
 
-    // Plays nothing; keeps the values and whether it would be playing.
+    // Plays nothing; keeps the values.
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
         public bool loop;
         public bool playOnAwake = true;
-        [System.NonSerialized] bool playing, paused, woke;
-        public bool isPlaying => playing && !paused;
 
-        public void Play() { playing = true; paused = false; }
-        public void Stop() { playing = false; paused = false; }
-        public void Pause() { paused = true; }
-        public void UnPause() { paused = false; }
-
-        internal override void Refresh()
-        {
-            bool on = isActiveAndEnabled;
-            if (on && !woke && playOnAwake && clip != null) Play();
-            woke = on;
-            if (!on) playing = false;
-        }
+        public void Play() { }
+        public void Stop() { }
+        public void Pause() { }
+        public void UnPause() { }
     }
 }

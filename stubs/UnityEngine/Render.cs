@@ -80,11 +80,7 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         float speed = 5f;
-        [System.NonSerialized] bool playing;
-        public bool isPlaying => playing;
         public MainModule main => new MainModule(this);
-        public void Play() => playing = true;
-        public void Stop() => playing = false;
 
         public struct MainModule
         {
